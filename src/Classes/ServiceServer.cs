@@ -1,0 +1,16 @@
+#pragma warning disable 1591
+
+namespace FFsplit.Classes
+{
+    class ServiceServer
+    {
+        public readonly string Name;
+        public readonly string Url;
+
+        public ServiceServer(string name, string url)
+        {
+            Name = name;
+            Url = url;
+        }
+    }
+}

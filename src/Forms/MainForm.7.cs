@@ -1,0 +1,58 @@
+using FFsplit.Core;
+using FFsplit.Properties;
+using System;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+
+namespace FFsplit.Forms
+{
+	/// <summary>
+	/// Main form.
+	/// </summary>
+	public partial class MainForm : Form
+	{
+		/// <summary>
+		/// Whether FFsource should restart.
+		/// </summary>
+		private enum RendererRestartEnum { NoRestart = 0, Restart = 1, NoFFsource = 2 }
+
+		/// <summary>
+		/// Updates sliders and vumeters.
+		/// </summary>
+		private async void AudioLevelsTimer()
+		{
+			// Both pairs start equal at -99, so the inner loop runs at once. After that it exits
+			// only when a new level differs from the one last shown, so the meters are written
+			// only on change.
+			int oldplal = -99, oldmical = -99, oldpl = -99, oldml = -99;
+			while (Visible && _audioLevelsUpdate)
+			{
+				while (oldplal == oldpl && oldmical == oldml)
+				{
+					if (_audioLevelsPlayback)
+					{
+						FFsource.GetAudioEndpointLevels(FFsource.Device.Playback, _audioLevelsPlaybackDevice, out var level);
+						level = level * MainVolumeControl.Value / MainVolumeControl.Maximum;
+						// The 0.4 power lifts quiet levels: a level of 0.1 becomes 39 on the
+						// meter.
+						if (!Settings.Current.Capture.AudioMute) oldpl = (int)(Math.Pow(level, 0.4) * 100);
+						else oldpl = 0;
+					}
+					if (_audioLevelsMic)
+					{
+						FFsource.GetAudioEndpointLevels(FFsource.Device.Capture, _audioLevelsMicDevice, out var level);
+						level = level * MicVolumeControl.Value / MicVolumeControl.Maximum;
+						if (!Settings.Current.Capture.MicMute) oldml = (int)(Math.Pow(level, 0.4) * 100);
+						else oldml = 0;
+					}
+					await Task.Delay(1);
+				}
+
+				MainVolumeControl.CurrentVolume = oldpl;
+				MicVolumeControl.CurrentVolume = oldml;
+				oldplal = oldpl;
+				oldmical = oldml;
+			}
+		}
+	}
+}

@@ -5,8 +5,10 @@ using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
-using FFsplit.Classes;
+using FFsplit.Core;
+using FFsplit.Forms;
 using Ionic.Zip;
 
 namespace FFsplit
@@ -57,6 +59,14 @@ namespace FFsplit
                 }
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Runs the update check off the UI thread.
+        /// </summary>
+        public Task<bool> CheckForUpdate()
+        {
+            return Task.Run(() => UpdateAvailable);
         }
 
         public override sealed string Text

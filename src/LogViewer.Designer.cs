@@ -2,7 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using FFsplit.Classes;
+using FFsplit.Core;
+using FFsplit.Forms;
 
 namespace FFsplit
 {
@@ -117,7 +118,7 @@ namespace FFsplit
 
         private void button1_Click_1(object sender, System.EventArgs e)
         {
-            Clipboard.SetText(Settings.CreateDebugLog());
+            Clipboard.SetText(Log.CreateDebugLog());
             var alert = new DialogBox("Debuglog", "Debug Log copied to clipboard");
             alert.ShowDialog(Global.Main);
         }

@@ -8,7 +8,7 @@ namespace FFsplit
         public LogViewer()
         {
             InitializeComponent();
-            FFsplit.Classes.Style.ApplyDpiCorrection(this);
+            FFsplit.Core.Style.ApplyDpiCorrection(this);
         }
 
         private void LogViewer_Load(object sender, EventArgs e)

@@ -1,9 +1,6 @@
 using FFsplit.API;
 using FFsplit.Core;
-using FFsplit.Core.Renderer;
 using FFsplit.Forms;
-using FFsplit.Helper;
-using FFsplit.Platform;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

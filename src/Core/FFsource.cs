@@ -27,6 +27,15 @@ namespace FFsplit.Core
             DEVICE_IN_USE = -6
         }
 
+        /// <summary>
+        /// Audio endpoint types of GetAudioEndpointLevels.
+        /// </summary>
+        public static class Device
+        {
+            public const int Playback = 0;
+            public const int Capture = 1;
+        }
+
         // Renderer
         [DllImport("FFsource.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode)]
         public static extern int RendererStart(IntPtr handle, int width, int height, int framerate, string adapter);

@@ -180,4 +180,22 @@ namespace FFsplit.Core
             }
         }
     }
+
+    public class KeyState
+    {
+        public readonly bool AltKey;
+        public readonly bool ControlKey;
+        public readonly int Key;
+        public readonly bool ShiftKey;
+        public readonly bool WinKey;
+
+        public KeyState(int key, bool shiftKey, bool controlKey, bool altKey, bool winKey)
+        {
+            Key = key;
+            ShiftKey = shiftKey;
+            ControlKey = controlKey;
+            AltKey = altKey;
+            WinKey = winKey;
+        }
+    }
 }

@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Xml;
 using System.Xml.Serialization;
 using FFsplit.API;
@@ -8,6 +12,259 @@ using FFsplit.Utilities;
 
 namespace FFsplit.Core
 {
+    /// <summary>
+    /// The settings in use, the command-line flags, and the settings file
+    /// WorkLocation\settings.xml with its defaults.
+    /// </summary>
+    public static class Settings
+    {
+        public static SettingClass Current;
+
+        public static readonly string WorkLocation = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Global.Name) + Path.DirectorySeparatorChar;
+        public static readonly string TempLocation = Path.Combine(Path.GetTempPath(), Global.Name);
+
+        public static bool ResetSettings;
+        public static bool DisableUpdates;
+        public static bool DisableFFmpegUpdates;
+        public static bool ShowRendererStats;
+        public static bool Raw;
+        public static bool StartPressed;
+        public static bool FFmpegLatestVersion;
+
+        private static string SettingsFile { get { return WorkLocation + "settings.xml"; } }
+
+        /// <summary>
+        /// Reads the settings file into Current and fills what it lacks with defaults. Returns
+        /// false when the file is missing or broken; Current then holds defaults unless it was
+        /// loaded before.
+        /// </summary>
+        public static bool LoadSettings()
+        {
+            SettingClass loaded;
+            try
+            {
+                using (var stream = File.OpenRead(SettingsFile))
+                    loaded = (SettingClass)new XmlSerializer(typeof(SettingClass)).Deserialize(stream);
+            }
+            catch (Exception ex)
+            {
+                if (File.Exists(SettingsFile)) Log.Add("Failed to load settings", ex, Log.Type.Error);
+                if (Current == null) Current = DefaultSettings(null);
+                return false;
+            }
+
+            var defaults = DefaultSettings(null);
+            loaded.Main = loaded.Main ?? defaults.Main;
+            loaded.Capture = loaded.Capture ?? defaults.Capture;
+            loaded.Capture.VideoAdapter = loaded.Capture.VideoAdapter ?? "";
+            loaded.Session = loaded.Session ?? defaults.Session;
+            loaded.ServiceProfileList = loaded.ServiceProfileList ?? defaults.ServiceProfileList;
+            if (loaded.ServiceProfileList.Count == 0) loaded.ServiceProfileList.Add(DefaultOutputProfile());
+            if (loaded.EncodeProfileList == null || loaded.EncodeProfileList.Count == 0) loaded.EncodeProfileList = defaults.EncodeProfileList;
+            if (loaded.Session.PrimaryEncodeProfile < 0 || loaded.Session.PrimaryEncodeProfile >= loaded.EncodeProfileList.Count)
+                loaded.Session.PrimaryEncodeProfile = 0;
+            if (loaded.HotKeyList == null || loaded.HotKeyList.Count != 6 || loaded.HotKeyList.Where((hotkey, i) => hotkey.Id != i).Any())
+                loaded.HotKeyList = DefaultHotkeyList();
+            loaded.PresentationList = loaded.PresentationList ?? defaults.PresentationList;
+            foreach (var presentation in loaded.PresentationList)
+                presentation.CanvasList = presentation.CanvasList ?? new List<Canvas>();
+
+            Current = loaded;
+            return true;
+        }
+
+        public static void SaveSettings()
+        {
+            if (Current == null) return;
+            Directory.CreateDirectory(WorkLocation);
+            Current.SettingsVersion = Global.Version.ToString();
+            using (var stream = File.Create(SettingsFile))
+                new XmlSerializer(typeof(SettingClass)).Serialize(stream, Current);
+        }
+
+        public static bool IsSettingsFile(string file)
+        {
+            try
+            {
+                using (var stream = File.OpenRead(file))
+                    return new XmlSerializer(typeof(SettingClass)).Deserialize(stream) != null;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        public static bool FFmpegExists()
+        {
+            return File.Exists(WorkLocation + Global.FFmpeg) ||
+                   (Current != null && File.Exists(Current.Main.FfmpegLocation));
+        }
+
+        /// <summary>
+        /// The first line of "ffmpeg -version", or "" when it cannot be run.
+        /// </summary>
+        public static string GetFfmpegVersion(string ffmpeg)
+        {
+            try
+            {
+                using (var p = new Process())
+                {
+                    p.StartInfo.FileName = ffmpeg;
+                    p.StartInfo.Arguments = "-version";
+                    p.StartInfo.CreateNoWindow = true;
+                    p.StartInfo.UseShellExecute = false;
+                    p.StartInfo.RedirectStandardOutput = true;
+                    p.Start();
+                    var output = p.StandardOutput.ReadToEnd();
+                    p.WaitForExit();
+                    return output.Split('\n')[0].Replace("\r", string.Empty);
+                }
+            }
+            catch (Exception)
+            {
+                return "";
+            }
+        }
+
+        /// <summary>
+        /// A comparable number for a version line: the build number of "ffmpeg version N-59999-g…",
+        /// or major, minor and patch of "ffmpeg version 5.1.2"; 0 when unknown.
+        /// </summary>
+        public static int ParseFfmpegVersionString(string version)
+        {
+            var match = Regex.Match(version ?? "", @"version N-(\d+)");
+            if (match.Success) return Convert.ToInt32(match.Groups[1].Value);
+            match = Regex.Match(version ?? "", @"version (\d+)\.(\d+)(?:\.(\d+))?");
+            if (!match.Success) return 0;
+            return Convert.ToInt32(match.Groups[1].Value) * 10000 + Convert.ToInt32(match.Groups[2].Value) * 100 +
+                   (match.Groups[3].Success ? Convert.ToInt32(match.Groups[3].Value) : 0);
+        }
+
+        public static EncodeProfile GetEncodeProfile()
+        {
+            return Current.EncodeProfileList[Current.Session.PrimaryEncodeProfile];
+        }
+
+        public static IEnumerable<ServiceProfile> GetActiveOutputProfiles()
+        {
+            return Current.ServiceProfileList.Where(profile => profile.Active);
+        }
+
+        public static IEnumerable<ServiceProfile> GetActiveLocalRecordingProfiles()
+        {
+            return GetActiveOutputProfiles().Where(profile => profile.Service == "Local Recording");
+        }
+
+        public static IEnumerable<ServiceProfile> GetActiveStreamServiceProfiles()
+        {
+            return GetActiveOutputProfiles().Where(profile => profile.Service != "Local Recording");
+        }
+
+        /// <summary>
+        /// A deep copy of the same runtime type, made through the settings file's XML form.
+        /// </summary>
+        public static T Clone<T>(T source)
+        {
+            var serializer = new XmlSerializer(source.GetType());
+            using (var stream = new MemoryStream())
+            {
+                serializer.Serialize(stream, source);
+                stream.Position = 0;
+                return (T)serializer.Deserialize(stream);
+            }
+        }
+
+        /// <summary>
+        /// Complete default settings, keeping the given presentation when there is one.
+        /// </summary>
+        public static SettingClass DefaultSettings(Presentation presentation)
+        {
+            return new SettingClass
+            {
+                Main = new MainSettings
+                {
+                    ShowExitDialog = true,
+                    ShowDeleteLayerDialogs = true,
+                    ShowDeleteCanvasDialogs = true,
+                    CheckUpdateOnStartup = true,
+                    FfmpegLocation = ""
+                },
+                Capture = new CaptureSettings
+                {
+                    VideoAdapter = "",
+                    VideoInput = Global.VideoSource,
+                    AudioInput = Global.AudioSourceDisplay,
+                    MicInput = Global.MicSourceDisplay,
+                    AudioLevel = 10,
+                    MicLevel = 10
+                },
+                Session = new SessionSettings(),
+                ServiceProfileList = new List<ServiceProfile> { DefaultOutputProfile() },
+                EncodeProfileList = new List<EncodeProfile> { DefaultEncodeProfile() },
+                HotKeyList = DefaultHotkeyList(),
+                PresentationList = new List<Presentation> { presentation ?? DefaultPresentation() }
+            };
+        }
+
+        public static Presentation DefaultPresentation()
+        {
+            return new Presentation
+            {
+                PresentationName = "Presentation 1",
+                EditorCanvas = "Canvas 1",
+                OutputCanvas = "Canvas 1",
+                EnablePreview = true,
+                CanvasList = new List<Canvas>
+                {
+                    new Canvas { CanvasName = "Canvas 1", LayerList = new List<BaseLayer>(), Hotkey = new Hotkey(), WindowList = new List<Window>() }
+                }
+            };
+        }
+
+        public static EncodeProfile DefaultEncodeProfile()
+        {
+            return new EncodeProfile
+            {
+                Name = "Default Encoder Profile",
+                VideoFormat = "h264",
+                VideoBitrate = "2000",
+                BitrateMode = "CBR",
+                Width = "1280",
+                Height = "720",
+                Framerate = "30",
+                Quality = "8",
+                AudioFormat = "AAC",
+                AudioBitrate = "128",
+                Channels = "Stereo",
+                EncodePreset = "Default",
+                FFmpegOptions = ""
+            };
+        }
+
+        public static ServiceProfile DefaultOutputProfile()
+        {
+            return new ServiceProfile
+            {
+                ProfileName = "Local Recording",
+                Service = "Local Recording",
+                SavePath = Environment.GetFolderPath(Environment.SpecialFolder.MyVideos),
+                FilenamePrefix = Global.Name + "-",
+                FileFormat = "MP4",
+                FilenameTimestamp = "yyyy-MM-dd_HH-mm-ss",
+                OrganizeByDateFormat = "yyyy-MM-dd"
+            };
+        }
+
+        public static List<Hotkey> DefaultHotkeyList()
+        {
+            var names = new[] { "Start", "Stop", "Mute playback", "Toggle microphone", "Mute both", "Push-to-talk" };
+            var descriptions = new[] { "Starts the session", "Stops the session", "Mutes or unmutes the playback audio",
+                "Mutes or unmutes the microphone", "Mutes or unmutes playback and microphone", "Unmutes the microphone while held" };
+            return names.Select((name, i) => new Hotkey { Id = i, Name = name, Description = descriptions[i], Key = "", ModKey = "", AltKey = "", AltModKey = "" }).ToList();
+        }
+    }
+
     /// <summary>
     /// Each encode profile is one "Encode" element in the "Encodes" list, with every setting stored
     /// as an XML attribute. Numeric values such as Width and Height are kept as strings, so readers
@@ -61,6 +318,13 @@ namespace FFsplit.Core
     [Serializable]
     public class ServiceProfile
     {
+        public enum OutputTypes
+        {
+            AudioVideo = 0,
+            VideoOnly = 1,
+            AudioOnly = 2
+        }
+
         [XmlAttribute("ProfileName")]
         public string ProfileName { get; set; }
         [RestartRequired][XmlAttribute("Service")]
@@ -857,5 +1121,77 @@ namespace FFsplit.Core
         /// </summary>
         [XmlAttribute("SettingsVersion")]
         public string SettingsVersion { get; set; }
+    }
+
+    /// <summary>
+    /// An OAuth token as the token endpoint returns it; expires_in holds the expiry in ticks once
+    /// stored.
+    /// </summary>
+    [Serializable]
+    public class SecurityToken
+    {
+        public string access_token { get; set; }
+        public string refresh_token { get; set; }
+        public long expires_in { get; set; }
+    }
+
+    [Serializable]
+    public class CaptureSettings
+    {
+        [XmlAttribute("VideoAdapter"), RestartRequired]
+        public string VideoAdapter { get; set; }
+        [XmlAttribute("VideoInput"), RestartRequired]
+        public string VideoInput { get; set; }
+        [XmlAttribute("VideoShift"), RestartRequired]
+        public int VideoShift { get; set; }
+        [XmlAttribute("AudioInput"), RestartRequired]
+        public string AudioInput { get; set; }
+        [XmlAttribute("AudioShift"), RestartRequired]
+        public int AudioShift { get; set; }
+        [XmlAttribute("AudioBoost")]
+        public int AudioBoost { get; set; }
+        [XmlAttribute("AudioLevel")]
+        public int AudioLevel { get; set; }
+        [XmlAttribute("AudioMute")]
+        public bool AudioMute { get; set; }
+        [XmlAttribute("MicInput"), RestartRequired]
+        public string MicInput { get; set; }
+        [XmlAttribute("MicId"), RestartRequired]
+        public int MicId { get; set; }
+        [XmlAttribute("Id"), RestartRequired]
+        public int Id { get; set; }
+        [XmlAttribute("MicShift"), RestartRequired]
+        public int MicShift { get; set; }
+        [XmlAttribute("MicBoost")]
+        public int MicBoost { get; set; }
+        [XmlAttribute("MicLevel")]
+        public int MicLevel { get; set; }
+        [XmlAttribute("MicMute")]
+        public bool MicMute { get; set; }
+        [XmlAttribute("PushToTalk")]
+        public bool PushToTalk { get; set; }
+        [XmlAttribute("PushToTalkDelay")]
+        public int PushToTalkDelay { get; set; }
+        [XmlAttribute("MicForceMono"), RestartRequired]
+        public bool MicForceMono { get; set; }
+    }
+
+    [Serializable]
+    public class Hotkey
+    {
+        [XmlAttribute("ID")]
+        public int Id { get; set; }
+        [XmlAttribute("Name")]
+        public string Name { get; set; }
+        [XmlAttribute("Description")]
+        public string Description { get; set; }
+        [XmlAttribute("Key")]
+        public string Key { get; set; }
+        [XmlAttribute("ModKey")]
+        public string ModKey { get; set; }
+        [XmlAttribute("AltKey")]
+        public string AltKey { get; set; }
+        [XmlAttribute("AltModKey")]
+        public string AltModKey { get; set; }
     }
 }

@@ -6,6 +6,18 @@ using System.Net.NetworkInformation;
 
 namespace FFsplit.Core
 {
+    public enum StreamServiceType
+    {
+        Twitch,
+        Justin,
+        Hashd,
+        Vaughnlive,
+        Ustream,
+        YouTube,
+        GamersLive,
+        Custom
+    }
+
     /// <summary>
     /// Holds one streaming service entry: its display name, its type and the ingest servers offered
     /// for it. Servers stays null when the two-argument constructor is used.

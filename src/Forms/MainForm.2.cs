@@ -679,7 +679,7 @@ namespace FFsplit.Forms
             {
                 // During a session the restart is deferred. This records whether FFsource should
                 // come back on when it happens.
-                _restartRendererLater = (Settings.Current.Capture.VideoInput == "FFsource") ? RendererRestartEnum.FFSourceOn : RendererRestartEnum.FFSourceOff;
+                _restartRendererLater = (Settings.Current.Capture.VideoInput == "FFsource") ? RendererRestartEnum.Restart : RendererRestartEnum.NoFFsource;
 
                 DialogBox message = new DialogBox("Warning!", "Stream restart is required before these settings will take effect!", MessageBoxButtons.OK);
                 message.ShowDialog(Global.Main);

@@ -14,7 +14,6 @@ using System.Windows.Forms;
 using FFsplit.Controls;
 using FFsplit.Controls.Layer;
 using FFsplit.Core;
-using FFsplit.Models;
 using FFsplit.Properties;
 using FFsplit.Utilities;
 using Microsoft.Win32;
@@ -437,7 +436,7 @@ namespace FFsplit.Forms
                     LayerAspectRatio = (float)selectRegion.Width / (float)selectRegion.Height
                 };
                 Renderer.Layer.Add(Layer);
-                Renderer.Layer.Render();
+                Renderer.Layer.Render(0);
             }
             LayerFlag = true;
         }
@@ -470,7 +469,7 @@ namespace FFsplit.Forms
                     CaptureType = 3
                 };
                 Renderer.Layer.Add(Layer);
-                Renderer.Layer.Render();
+                Renderer.Layer.Render(0);
             }
             LayerFlag = true;
         }
@@ -494,7 +493,7 @@ namespace FFsplit.Forms
                 };
 
                 Renderer.Layer.Add(Layer);
-                Renderer.Layer.Render();
+                Renderer.Layer.Render(0);
             }
             LayerFlag = true;
         }
@@ -696,7 +695,7 @@ namespace FFsplit.Forms
 
         private void setCanvasHotkeyMenu_Click(object sender, EventArgs e)
         {
-            SetCanvasKey();
+            SetHotkey();
         }
 
         private void clearCanvasHotkeyMenu_Click(object sender, EventArgs e)
@@ -837,97 +836,6 @@ namespace FFsplit.Forms
         }
         #endregion
 
-        #region Updater
-        private async void BackgroundUpdateCheckAsync()
-        {
-            // The update check runs only for a main, non-layer session with update checks enabled.
-            // A frequency of 3 turns it off.
-            if (_session == null || Identity.IsLayer || !Settings.Current.Main.UpdateCheck ||
-                !Settings.Current.Main.UpdateCheckProfile || Settings.Current.Main.UpdateCheckFrequency == 3)
-            {
-                return;
-            }
-            Log.Write("Checking for update");
-            HttpResponseMessage response = null;
-            try
-            {
-                // Network failures are swallowed. The null response below is the only signal that
-                // the check failed.
-                response = await Program.HttpClient.GetAsync(Global.UpdateUri);
-            }
-            catch
-            {
-                // ignored
-            }
-            if (response == null)
-            {
-                Log.Write("Update http response was null");
-                return;
-            }
-            string strResponse = await response.Content.ReadAsStringAsync();
-            string[] strResponses = strResponse.Split(',');
-            if (strResponses.Length != 2)
-            {
-                Log.Write("Update response length is invalid");
-                return;
-            }
-        }
-        #endregion
-
-        #region StreamStats
-        private async void StreamInfoUpdaterAsync()
-        {
-            while (true)
-            {
-                // Waits before the first pass as well. UpdateInterval is in seconds, and the loop
-                // never ends.
-                await Task.Delay(Settings.Current.Main.UpdateInterval * 1000);
-
-                if (_session == null || Identity.IsLayer)
-                {
-                    continue;
-                }
-
-                string streamProfile = Settings.Current.Stats.StreamLoginProfile;
-                var account = Settings.Current.Loginprofiles.FirstOrDefault(p => p.Alt == streamProfile);
-                // Clears the cached login whenever the configured stats profile is missing or
-                // differs from the logged-in user.
-                if (account == null || StreamInfo.LoggedInUser != account)
-                {
-                    StreamInfo.LoginUserName = "";
-                    StreamInfo.LoginUserID = "";
-                    StreamInfo.LoginUserListingType = "";
-                    StreamInfo.IsValidUser = false;
-                    continue;
-                }
-
-                if (!StreamInfo.IsValidUser)
-                {
-                    continue;
-                }
-
-                try
-                {
-                    string result =
-                        await
-                            Program.HttpClient.GetStringAsync(string.Format("https://api.twitch.tv/kraken/user/?oauth_token={0}", Oauth.Decode())).ConfigureAwait(false);
-                    JObject jobject = JObject.Parse(result);
-                    JToken badges = jobject["Badges"];
-                    JToken link = badges != null ? badges["Link"] : null;
-                    string text = link != null ? (string)link["Type"] : null;
-                    if (text != null && text.ToLower() == "pro")
-                    {
-                        Debug.WriteLine("Refresh Routine: Pro Access");
-                    }
-                }
-                catch
-                {
-                    // ignored
-                }
-            }
-        }
-        #endregion
-
         #region Options
         private void OptionsButton_Click(object sender, EventArgs e)
         {
@@ -986,7 +894,7 @@ namespace FFsplit.Forms
             }
             else if (_session != null && _session.IsBusy)
             {
-                _restartRendererLater = Settings.Current.Capture.VideoInput == "FFsource" ? RendererRestartEnum.Input : RendererRestartEnum.Stop;
+                _restartRendererLater = Settings.Current.Capture.VideoInput == "FFsource" ? RendererRestartEnum.Restart : RendererRestartEnum.NoFFsource;
             }
 
             InputListener.UnregisterAllKeys();
@@ -994,7 +902,7 @@ namespace FFsplit.Forms
             _audioLevelsUpdate = true;
 
             SetupAudioLevelCapture();
-            VolumeUpdater();
+            AudioLevelsTimer();
             InitializeVolumeControls();
 
             if (Settings.Current.Capture.PushToTalk)
@@ -1010,84 +918,6 @@ namespace FFsplit.Forms
         private void IntefaceUpdateTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             UpdateViewerCount();
-        }
-
-        /// <summary>
-        /// This is async void, so exceptions from GetStats are not observed by the timer that calls
-        /// it. It does nothing until a session exists.
-        /// </summary>
-        private async void UpdateViewerCount()
-        {
-            if (_session == null)
-            {
-                return;
-            }
-
-            // ConfigureAwait(true) resumes on the captured context, so the text box updates below
-            // run there when a context exists. This method is started from a System.Timers elapsed
-            // handler, which normally has no such context.
-            List<StatResult> statslist = await FFsplit.Core.StreamStat.Manager.GetStats().ConfigureAwait(true);
-
-            // The session start can lie ahead of the local clock, for example after a clock
-            // change, so a negative span is clamped to zero rather than shown as a negative time.
-            int timeSecs = (int)(DateTime.Now - Session.SessionStartTime).TotalSeconds;
-            if (timeSecs < 0)
-            {
-                timeSecs = 0;
-            }
-            // Viewer counts are nullable until the stream info has data, and a missing value is
-            // shown as 0.
-            long max = StreamInfo.Stream.ViewerMax.HasValue ? (long)StreamInfo.Stream.ViewerMax : 0L;
-            int reconnect = Engine.Reconnect(Session.Stats);
-            Session.Stats.Viewers = StreamInfo.Stream.Viewers.HasValue ? (long)StreamInfo.Stream.Viewers : 0L;
-            // Builds the five-line stats block. The time split is hours, minutes, seconds: for
-            // 3725 seconds it shows 01:02:05. The reconnect line shows the configured limit only
-            // when the count is zero or less. It ends with a newline only when channel names will
-            // be appended below.
-            sessionTextBox.Text = string.Format("Current Viewers: {0}{1}Max Viewers: {2}{3}Profile: {4}{5}Stream Time: {6:00}:{7:00}:{8:00}{9}{10}",
-                     Session.Stats.Viewers,
-                     Environment.NewLine,
-                     max,
-                     Environment.NewLine,
-                     StreamInfo.UnescapeXml(Session.strStreamingProfile),
-                     Environment.NewLine,
-                     (int)(timeSecs / 3600),
-                     (int)((timeSecs - (timeSecs / 3600) * 3600) / 60),
-                     timeSecs % 60,
-                     Environment.NewLine,
-                     reconnect <= 0 ? "Reconnects: 0" + string.Format(" (Limited to {0})", Settings.Current.Stats.ReconnectAttempts) : string.Concat("Reconnects: ", reconnect, statslist.Count > 0 ? Environment.NewLine : string.Empty));
-
-            if (statslist.Count > 0)
-            {
-                // Lists every target channel except the one named "FFsplit". The trailing ", " is
-                // trimmed afterwards. If "FFsplit" is the only entry, the text ends with the bare
-                // label.
-                string channelstring = string.Empty + "Broadcasting To: ";
-                foreach (StatResult result in statslist)
-                {
-                    if (!result.Channelname.Equals("FFsplit"))
-                    {
-                        // ReSharper disable LocalizableElement
-                        channelstring = channelstring + result.Channelname + ", ";
-                        // ReSharper restore LocalizableElement
-                    }
-                }
-                // ReSharper disable once LocalizableElement
-                sessionTextBox.Text += channelstring.TrimEnd(' ', ',');
-            }
-            // Any failure while copying the CPU average into settings is swallowed so the stats
-            // refresh never throws out of an async void method.
-            try
-            {
-                if (Session.Stats != null)
-                {
-                    Settings.Current.Stats.CpuAverage = Session.Stats.AverageCPULoad;
-                }
-            }
-            catch
-            {
-                // ignored
-            }
         }
         #endregion
     }

@@ -12,17 +12,11 @@ using System.Xml.Linq;
 using FFsplit.Core;
 using Ionic.Zip;
 using Microsoft.Win32;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using Newtonsoft.Json.Schema;
-using WinApi.User32;
 using Color = System.Drawing.Color;
 using Process = System.Diagnostics.Process;
 using Timer = System.Timers.Timer;
-using FFsplit.Amf;
 using System.Management;
-using FFsplit.Core.OpenBroadcaster;
-using ATI.ADL;
-using ATI.ADL.Objects.PMLogApp;
 
 namespace FFsplit.Forms
 {
@@ -139,7 +133,7 @@ namespace FFsplit.Forms
 				case "Stop":
 					LiveIndicatorItem.Visible = false;
 					ViewerCountItem.Visible = false;
-					StopSession();
+					CleanSession();
 					break;
 
 				// Kill
@@ -283,119 +277,11 @@ namespace FFsplit.Forms
 			_sessionJustStarted = true;
 			_stopStartTime = 0;
 
-			StreamInfoUpdaterAsync();
+			UpdateStreamInfo();
 
 			StartButton.Text = "Stop";
 			StartButton.Enabled = true;
 			ViewerCountItem.Text = !_sessionStreaming ? "Local" : "Live";
-		}
-
-		private async void StopSession()
-		{
-			// Reached when there is no active session or it is already stopping, which is why a
-			// second press of Stop acts at once. The flag cancels a graceful stop still waiting in
-			// the delays below.
-			if (_session == null || _session.Killing || _session.Stopped)
-			{
-				// kill session flag is used to abort the asynchronous stopping async task if user kills the session
-				// it will also un-freeze the start button
-				_killSessionFlag = true;
-
-				// kill the session, we only want to end the session process not the pipes
-				KillSession();
-
-				// restart renderer
-				if (_restartRendererLater != RendererRestartEnum.NoRestart)
-				{
-					StopRenderer();
-
-					// Start renderer again
-					if (_restartRendererLater == RendererRestartEnum.Restart)
-					{
-						StartRenderer();
-					}
-					// Clear canvas and layerlist if stopped permanently
-					else
-					{
-						CanvasListBox.Items.Clear();
-						LayerListBox.Items.Clear();
-					}
-
-					// Clear renderer dirty flag
-					_restartRendererLater = RendererRestartEnum.NoRestart;
-				}
-				return;
-			}
-
-			// this here freezes the start button (disables it)
-			StartButton.Enabled = false;
-
-			// Simulate broadcaster termination:
-			// Ask the encoders to stop, warn the user and kill them after n seconds.
-
-			// Ask local recording encoders to stop
-			LocalRecordingService.StopAll();
-			// Ask streaming services to stop
-			_session.Stop();
-
-			// Give it some time for all encoders to stop gracefully
-			await Task.Delay(5000);
-
-			// If we haven't stopped yet, warn the user that they will be stopped forced
-			bool forceStop = _session != null && (_session.FrontendOutputRunning || _session.BackendOutputRunning || StreamService.GetRunningProfiles().Any());
-			if (forceStop)
-			{
-				// ok that did not work..
-				// check if the stopping process has been aborted
-				if (_killSessionFlag)
-				{
-					return;
-				}
-
-				// Make taskbar progress red!
-				Broadcaster.SetProgressState(Process.GetCurrentProcess().MainWindowHandle, Broadcaster.TbpfFlag.Error);
-
-				// pop a warning toast telling them to hit stop again for an immediate dirty stop
-				ToastMessage.ToastForm ff = new ToastMessage.ToastForm("You are about to be disconnected from your audience!", "Press stop again to stop now.");
-				ff.Show();
-
-				// Give it some time for the user to think
-				await Task.Delay(10000);
-
-				// Check if we're trying to kill the session or if we're aborting the async stop process
-				if (_killSessionFlag)
-				{
-					return;
-				}
-			}
-
-			// kill the session, we only want to end the session process not the pipes
-			KillSession();
-
-			// restart renderer
-			if (_restartRendererLater != RendererRestartEnum.NoRestart)
-			{
-				StopRenderer();
-
-				// Start renderer again
-				if (_restartRendererLater == RendererRestartEnum.Restart)
-				{
-					StartRenderer();
-				}
-				// Clear canvas and layerlist if stopped permanently
-				else
-				{
-					CanvasListBox.Items.Clear();
-					LayerListBox.Items.Clear();
-				}
-
-				// Clear renderer dirty flag
-				_restartRendererLater = RendererRestartEnum.NoRestart;
-			}
-
-			// clear session flags (may be slightly async-unsafe, but may work..)
-			_sessionStreaming = false;
-			_sessionRecording = false;
 		}
 
 		private void KillSession()
@@ -658,68 +544,6 @@ namespace FFsplit.Forms
 			// Assign press and release delegates for global hotkey input
 			InputListener.HotkeyDownEvent += HotKeyDown;
 			InputListener.HotkeyUpEvent += HotKeyUp;
-		}
-
-		private async void SetCanvasKey()
-		{
-			//Prompt for hotkey
-			var hotkeyForm = new HotkeyForm();
-			var result = hotkeyForm.ShowDialog();
-			if (result != DialogResult.OK) return;
-
-			var selectedCanvas = (Canvas)CanvasListBox.Items[CanvasListBox.SelectedIndex];
-			Keys oldKey;
-			// Remove hotkey
-			if (hotkeyForm.KeyboardHotkey == null)
-			{
-				if (selectedCanvas.Hotkey != null)
-				{
-					if (Enum.TryParse(selectedCanvas.Hotkey.Key, out oldKey))
-						InputListener.UnRegisterKey((int)oldKey);
-					if (Enum.TryParse(selectedCanvas.Hotkey.AltKey, out oldKey) && oldKey != Keys.None)
-						InputListener.UnRegisterKey((int)oldKey);
-				}
-				// Removing the binding deletes the stored hotkey as well as the one in memory.
-				Renderer.Scene.Hotkey.Delete(selectedCanvas.Id);
-				selectedCanvas.Hotkey = null;
-				return;
-			}
-
-			var hotkey = new Hotkey
-			{
-				Id = selectedCanvas.Id,
-				Key = hotkeyForm.KeyboardHotkey.Key.ToString(),
-				ModKey = hotkeyForm.KeyboardHotkey.ModKey.ToString(),
-				AltKey = selectedCanvas.Hotkey == null ? "None" : selectedCanvas.Hotkey.AltKey.ToString(),
-				AltModKey = selectedCanvas.Hotkey == null ? "None" : selectedCanvas.Hotkey.AltModKey.ToString()
-			};
-
-			// Duplicate bindings are refused before any key registration changes.
-			if (TestHotkey(hotkey))
-			{
-				var db = new DialogBox("Already in Use",
-					"This hotkey is already in use. Please select a different key.",
-					MessageBoxButtons.OK, false);
-				db.ShowDialog(Global.Main);
-				return;
-			}
-
-			if (selectedCanvas.Hotkey != null)
-			{
-				if (Enum.TryParse(selectedCanvas.Hotkey.Key, out oldKey))
-					InputListener.UnRegisterKey((int)oldKey);
-			}
-
-			InputListener.RegisterKey((int)hotkeyForm.KeyboardHotkey.Key);
-			if (hotkeyForm.KeyboardHotkey.ModKey != Keys.None)
-				InputListener.RegisterKey((int)hotkeyForm.KeyboardHotkey.ModKey);
-
-			selectedCanvas.Hotkey = hotkey;
-			Renderer.Scene.Hotkey.Save(selectedCanvas.Id);
-
-			// Short delay before the panel reloads to show the new binding.
-			await Task.Delay(500);
-			CanvasListBox_SelectedIndexChanged(null, null);
 		}
 		#endregion
 

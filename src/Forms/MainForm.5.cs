@@ -95,48 +95,6 @@ namespace FFsplit.Forms
             SaveSettings();
         }
 
-        private async void VolumeUpdater()
-        {
-            // The loop ends on the first tick after volume meters are turned off.
-            while (Settings.Current.Main.VolumeMeters)
-            {
-                // Quite a compley set of conditions, update them if you think of a better way.
-                if (muteMicButton.Checked && microphoneMeter1.CurrentValue > 0.0001 ||
-                    !muteMicButton.Checked && microphoneMeter1.CurrentValue < 0.0001)
-                {
-                    // Each 20 ms tick lowers the meter by 0.025, so a full meter drops to zero in
-                    // 40 ticks, about 0.8 s.
-                    microphoneMeter1.CurrentValue -= 0.025;
-                }
-
-                // Trim to positives.
-                if (microphoneMeter1.CurrentValue < 0 || microphoneMeter1.CurrentValue > 1)
-                {
-                    // The meter is held within 0..1 after each step.
-                    microphoneMeter1.CurrentValue = microphoneMeter1.CurrentValue < 0 ? 0 : 1;
-                }
-
-                // Global mute zeroes the desktop meter at once, while desktop mute lets it fall
-                // step by step.
-                if (Settings.Current.Main.GlobalMute)
-                {
-                    desktopMeter1.CurrentValue = 0;
-                }
-                else if(Settings.Current.Capture.DesktopMute)
-                {
-                    desktopMeter1.CurrentValue -= 0.025;
-                }
-
-                // Trim to positives.
-                if (desktopMeter1.CurrentValue < 0 || desktopMeter1.CurrentValue > 1)
-                {
-                    desktopMeter1.CurrentValue = desktopMeter1.CurrentValue < 0 ? 0 : 1;
-                }
-
-                await Task.Delay(20);
-            }
-        }
-
         #endregion
 
         #region Form / User Control Events

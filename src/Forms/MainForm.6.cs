@@ -10,9 +10,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using FFsplit.Controls;
 using FFsplit.Core;
-using FFsplit.Core.Renderer;
-using FFsplit.Core.Renderers;
-using FFsplit.Extensions;
 using FFsplit.Properties;
 using FFsplit.Utilities;
 
@@ -296,41 +293,6 @@ namespace FFsplit.Forms
 			ViewerCountItem.Visible = false;
 		}
 
-		bool _sessionRecording;
-		bool _sessionStreaming;
-		long _stopStartTime = 0L;
-
-		void RecordStream()
-		{
-			try
-			{
-				_session.File.Start();
-			}
-			catch (Exception ex)
-			{
-				Log.Add("Exception:\tError while starting recording!", ex, Log.Type.Error);
-				Toast("Unable to start recording stream");
-			}
-		}
-
-		void StreamStream()
-		{
-			try
-			{
-				if(_session.Twitch != null)
-					_session.Twitch.Start();
-
-				if (_session.Youtube != null)
-					_session.Youtube.Start();
-			}
-			catch (Exception ex)
-			{
-				Log.Add("Exception:\tError while starting streaming!", ex, Log.Type.Error);
-				Toast("Unable to start streaming");
-			}
-		}
-
-
 		/// <summary>
 		/// Shows the viewer count only for an active Twitch profile that has both a token and a
 		/// user name; -3 shows a connection error, -1 clears the label.
@@ -414,54 +376,6 @@ namespace FFsplit.Forms
 				FFsplit.Core.Renderer.Scene.Hotkey.Set(hk);
 			
 			_this.SaveSettings();
-		}
-
-		async void _statusBarUpdateFacility(MainForm _this, String msg)
-		{
-			_this._toast = true;
-			// Blank lines become a space and single newlines are removed, so a multi-line message
-			// fits on the one-line status bar.
-			_this._toastmsg = msg.Replace("\n\n", " ").Replace("\n", "");
-			_this.StatusBarInfoLabel.Text = _this._toastmsg;
-			// For five seconds the tick handler leaves the label alone, so the notice is not
-			// overwritten.
-			await Task.Delay(5000);
-			_this._toast = false;
-		}
-		void _statusBarTimerTick(object sender, EventArgs e)
-		{
-			var message = Core.StatusBar.Messages.FirstOrDefault(foo => foo.Control == sender);
-
-			// While a notice is shown the label is left alone; a control that is not focused
-			// clears the label.
-			if (message == null || message.Text == null || this._toast)
-				return;
-			var text = "";
-			if (message.Control is Control && (message.Control as Control).Focused)
-			{
-				// Holding Ctrl shows the Shift text and holding Alt shows the Alt text.
-				if (Keyboard.IsKeyDown(Keys.ControlKey))
-				{
-					text = message.Shift;
-				}
-				else if (Keyboard.IsKeyDown(Keys.Menu))
-				{
-					text = message.Alt;
-				}
-				else
-				{
-					text = message.Text;
-				}
-			}
-
-			StatusBarInfoLabel.Text = text;
-		}
-
-		enum RendererRestartEnum
-		{
-			NoRestart,
-			Restart,
-			NoTrack
 		}
 	}
 }

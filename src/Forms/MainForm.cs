@@ -344,7 +344,7 @@ namespace FFsplit.Forms
                     // not carried out while the form is closing.
                     _restartRendererLater = RendererRestartEnum.NoRestart;
 
-                    StopSession();
+                    CleanSession();
 
                     var num = DateTime.UtcNow.Ticks;
 
@@ -605,7 +605,7 @@ namespace FFsplit.Forms
                         CanvasListBox.SelectedIndex = Renderer.Scene.SelectedEditIndex;
                     }
 
-                    BackgroundUpdateCheckAsync();
+                    BackgroundUpdater();
 
                     SetWindowState();
 
@@ -623,7 +623,7 @@ namespace FFsplit.Forms
                         InputListener.Start();
                     }
 
-                    VolumeUpdater();
+                    AudioLevelsTimer();
 
                     // Each property is assigned its own value to fire its setter again, so the
                     // menus and renderer pick up the current state once the form exists.

@@ -1,6 +1,5 @@
 using FFsplit.Core;
-using FFsplit.Core.Renderer;
-using FFsplit.UI;
+using static FFsplit.Core.Renderer;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,7 +38,7 @@ namespace FFsplit.Forms
 		private void RefreshCanvas()
 		{
 			CanvasListBox.Items.Clear();
-			CanvasListBox.Items.AddRange(Renderer.Renderer.GetSceneNames);
+			CanvasListBox.Items.AddRange(Renderer.GetSceneNames);
 		}
 
 		private void RefreshWindow()
@@ -97,20 +96,20 @@ namespace FFsplit.Forms
 					tmpform.ShowDialog(Global.Main);
 					return;
 				}
-				if (Presentation.CanvasList[cindex].WindowList == null)
-					Presentation.CanvasList[cindex].WindowList = new List<Window>();
-				Presentation.CanvasList[cindex].WindowList.Add(SceneSwitcher.WindowList[e.Index]);
+				if (Renderer.Presentation.CanvasList[cindex].WindowList == null)
+					Renderer.Presentation.CanvasList[cindex].WindowList = new List<Window>();
+				Renderer.Presentation.CanvasList[cindex].WindowList.Add(SceneSwitcher.WindowList[e.Index]);
 			}
 			else
 			{
 				Window win = SceneSwitcher.WindowList[e.Index];
 				// Walks backwards so RemoveAt does not skip entries. Every entry with that process
 				// name is removed.
-				for (var i = Presentation.CanvasList[cindex].WindowList.Count - 1; i >= 0; i--)
+				for (var i = Renderer.Presentation.CanvasList[cindex].WindowList.Count - 1; i >= 0; i--)
 				{
-					if (Presentation.CanvasList[cindex].WindowList[i].ProcessName == win.ProcessName)
+					if (Renderer.Presentation.CanvasList[cindex].WindowList[i].ProcessName == win.ProcessName)
 					{
-						Presentation.CanvasList[cindex].WindowList.RemoveAt(i);
+						Renderer.Presentation.CanvasList[cindex].WindowList.RemoveAt(i);
 					}
 				}
 			}
@@ -127,7 +126,7 @@ namespace FFsplit.Forms
 			RefreshWindow();
 			_user = false;
 
-			foreach (Window win in Presentation.CanvasList[CanvasListBox.SelectedIndex].WindowList)
+			foreach (Window win in Renderer.Presentation.CanvasList[CanvasListBox.SelectedIndex].WindowList)
 			{
 				for (var i = 0; i < SceneSwitcher.WindowList.Count; i++)
 				{

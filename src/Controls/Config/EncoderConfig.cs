@@ -416,7 +416,7 @@ namespace FFsplit.Controls.Config
 			{
 				// Callers set _activeEncodeProfileIndex to a valid profile before calling this.
 				var flags = StreamService.IsTwitchMobileCompatible(_encodeProfileList[_activeEncodeProfileIndex]);
-				if(flags == StreamService.TwitchCompatibilityFlags.Compatible)
+				if(flags == StreamService.TwitchCompatibilityFlags.None)
 				{
 					twitchMobileLinkLabel.Text = "mobile compatible(?)";
 					twitchMobileLabel.ForeColor = Color.LimeGreen;

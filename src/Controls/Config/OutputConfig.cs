@@ -410,7 +410,7 @@ namespace FFsplit.Controls.Config {
             using (var downloadDialog = new DialogBox("Twitch Authorization", "Checking for saved security token...", DialogBox.MessageBoxButtons2.Cancel, false, false, 0)) {
                 var generatedCodeForm = OAuth.Services[0];
                 var authCode = await OAuth.CreateCodeForm(generatedCodeForm);
-                if (authCode.Item1 != OAuth.ErrorType.None) {
+                if (authCode.Item1 != OAuth.ErrorType.Succes) {
                     OAuth.ShowErrorDialog(authCode.Item1);
                     return false;
                 }
@@ -421,7 +421,7 @@ namespace FFsplit.Controls.Config {
                 if (code != null) {
                     downloadDialog.Message = "Awaiting Token.";
                     var tokenResult = await OAuth.ExchangeAuthCode(code, generatedCodeForm);
-                    if (tokenResult.Item1 != OAuth.ErrorType.None) {
+                    if (tokenResult.Item1 != OAuth.ErrorType.Succes) {
                         OAuth.ShowErrorDialog(tokenResult.Item1);
                         return false;
                     }

@@ -148,7 +148,7 @@ namespace FFsplit.Controls.Config
 
             if ( _configForm.TwitchServiceActive )
             {
-                if ( StreamService.IsTwitchMobileCompatible( _encodeProfiles[ _sessionSettings.PrimaryEncodeProfile ] ) == TwitchMobileCompatibility.Compatible )
+                if ( StreamService.IsTwitchMobileCompatible( _encodeProfiles[ _sessionSettings.PrimaryEncodeProfile ] ) == StreamService.TwitchCompatibilityFlags.None )
                 {
                     twitchMobileLinkLabel.Text = @"mobile compatible(?)";
                     twitchMobileLabel.ForeColor = Color.LimeGreen;

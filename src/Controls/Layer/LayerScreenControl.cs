@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using FFsplit.Core;
+using FFsplit.Forms;
 using FFsplit.Utilities;
 using System.Diagnostics;
 

@@ -1,8 +1,8 @@
 #pragma warning disable 1591
 
-namespace FFsplit.Classes
+namespace FFsplit.Core
 {
-    class ServiceServer
+    public class ServiceServer
     {
         public readonly string Name;
         public readonly string Url;

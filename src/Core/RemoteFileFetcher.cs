@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 
-namespace FFsplit.Classes
+namespace FFsplit.Core
 {
     /// <summary>
     /// Keeps local copies of remote files. Files with a refresh interval are tracked so the same

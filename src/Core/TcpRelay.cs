@@ -6,7 +6,7 @@ using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Threading;
 
-namespace FFsplit.Classes
+namespace FFsplit.Core
 {
     /// <summary>
     /// Listens on a local port and forwards bytes both ways between one local client and one remote
@@ -199,6 +199,55 @@ namespace FFsplit.Classes
             localNetworkStream.Dispose();
             networkStream.Close();
             networkStream.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// One-way pump of the relay: copies what arrives on ListenNetworkStream to
+    /// SendingNetworkStream on its own thread until either side closes.
+    /// </summary>
+    public class Client : IDisposable
+    {
+        private readonly string _name;
+        private Thread _thread;
+
+        public NetworkStream SendingNetworkStream;
+        public NetworkStream ListenNetworkStream;
+        public TcpClient ListenSocket;
+
+        public bool IsStop { get; private set; }
+
+        public Client(string name)
+        {
+            _name = name;
+        }
+
+        public void Start()
+        {
+            _thread = new Thread(Pump) { IsBackground = true, Name = _name };
+            _thread.Start();
+        }
+
+        private void Pump()
+        {
+            var buffer = new byte[65536];
+            try
+            {
+                int read;
+                while (!IsStop && (read = ListenNetworkStream.Read(buffer, 0, buffer.Length)) > 0)
+                    SendingNetworkStream.Write(buffer, 0, read);
+            }
+            catch (Exception error)
+            {
+                if (!IsStop) Log.Add(_name + ": relay closed", error, Log.Type.Default);
+            }
+            IsStop = true;
+        }
+
+        public void Dispose()
+        {
+            IsStop = true;
+            if (ListenSocket != null) ListenSocket.Close();
         }
     }
 }

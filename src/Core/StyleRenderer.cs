@@ -1,14 +1,14 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace FFsplit.Classes
+namespace FFsplit.Core
 {
     /// <summary>
     /// Menu renderer that replaces the default selection highlight with the theme blue.
     /// </summary>
-    public class StyleRenderer : ToolStripProfessionalRenderer
+    public class StyledToolStripRenderer : ToolStripProfessionalRenderer
     {
-        public StyleRenderer()
+        public StyledToolStripRenderer()
             : base(new StyleColors())
         {
         }

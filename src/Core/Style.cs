@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using FFsplit.Controls;
 
-namespace FFsplit.Classes
+namespace FFsplit.Core
 {
     /// <summary>
     /// Dark theme applied to forms at runtime; the colours here override whatever the designer set.
@@ -215,11 +215,11 @@ namespace FFsplit.Classes
     /// Empty subclasses exist only as type markers so ApplyColorScheme can pick them out by exact
     /// type.
     /// </summary>
-    class DarkRadioButton : RadioButton { }
-    class LightLabel : Label { }
-    class DarkLabel : Label { }
-    class DarkCheckBox : CheckBox { }
-    class DarkPanel : Panel
+    public class DarkRadioButton : RadioButton { }
+    public class LightLabel : Label { }
+    public class DarkLabel : Label { }
+    public class DarkCheckBox : CheckBox { }
+    public class DarkPanel : Panel
     {
         public Color BorderColor;
 
@@ -229,5 +229,5 @@ namespace FFsplit.Classes
             this.SetStyle(System.Windows.Forms.ControlStyles.UserPaint, true);
         }
     }
-    class PaddingPanel : Panel { }
+    public class PaddingPanel : Panel { }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Xml;
 using System.Xml.Serialization;
 
-namespace FFsplit.Classes
+namespace FFsplit.Core
 {
 	/// <summary>
 	/// Each property is written as an XML attribute; properties marked RestartRequired take effect

@@ -67,6 +67,7 @@ namespace FFsplit
 			{
 				var currentDomain = AppDomain.CurrentDomain;
 				currentDomain.UnhandledException += CatchAll;
+				Application.ThreadException += (sender, e) => CatchAll(sender, new UnhandledExceptionEventArgs(e.Exception, false));
 			}
 
 			// Create logs directory

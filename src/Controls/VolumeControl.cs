@@ -172,7 +172,7 @@ namespace FFsplit.Controls
         [DefaultValue("")]
         [Browsable(false)]
         [EditorBrowsable(EditorBrowsableState.Never)]
-        public override string Text { get; set; }
+        public override string Text { get { return base.Text; } set { base.Text = value; } }
 
         /// <summary>
         /// The designer writes Value to code only when it differs from Minimum, and ResetValue

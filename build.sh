@@ -12,8 +12,8 @@ gcc -shared -fPIC -O2 -o out/libFFsource.so stubs/FFsource/FFsource.c -lpthread
 gcc -shared -fPIC -O2 -o out/libuser32.so stubs/user32/user32.c -lX11
 gcc -shared -fPIC -O2 -o out/libdwmapi.so stubs/dwmapi/dwmapi.c
 gcc -shared -fPIC -O2 -o out/libkernel32.so stubs/kernel32/kernel32.c
-mkdir -p out/ffmpeg/bin
-mcs -nologo -out:out/ffmpeg/bin/ffmpeg.exe stubs/ffmpeg/ffmpeg.cs
+mkdir -p out/standin
+mcs -nologo -out:out/standin/ffmpeg.exe stubs/ffmpeg/ffmpeg.cs
 
 case "$1" in
 test)
@@ -25,7 +25,7 @@ run)
     # FFsplit keeps its files in %APPDATA%\FFsplit, which Mono places in ~/.config/FFsplit.
     work="${XDG_CONFIG_HOME:-$HOME/.config}/FFsplit"
     mkdir -p "$work/ffmpeg/bin"
-    cp out/ffmpeg/bin/ffmpeg.exe "$work/ffmpeg/bin/ffmpeg.exe"
+    cp out/standin/ffmpeg.exe "$work/ffmpeg/bin/ffmpeg.exe"
     if [ -n "$DISPLAY" ]; then mono out/FFsplit.exe "$@"; else xvfb-run -a mono out/FFsplit.exe "$@"; fi
     ;;
 esac

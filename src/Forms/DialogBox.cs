@@ -81,11 +81,7 @@ namespace FFsplit.Forms
             Controls.Add(_messageLabel);
             if (textInput) Controls.Add(_textBox);
             Controls.Add(_buttonPanel);
-            if (allowInvisible)
-            {
-                _dontAskCheckBox.Anchor = AnchorStyles.Left;
-                _buttonPanel.Controls.Add(_dontAskCheckBox);
-            }
+            _dontAskCheckBox.Visible = allowInvisible;
 
             Style.ApplyDpiCorrection(this);
             Style.ApplyColorScheme(this);
@@ -93,18 +89,18 @@ namespace FFsplit.Forms
 
         private void AddButtons(int defaultButton, params DialogResult[] results)
         {
-            // Right to left: the last button added stands leftmost, so the first result is added
-            // last. The "don't ask again" box stays at the far left.
+            // Right to left: the last control added stands leftmost, so the first result is added
+            // last, and the "don't ask again" box after it.
             for (var i = results.Length - 1; i >= 0; i--)
             {
                 var button = new Button { Text = results[i].ToString(), DialogResult = results[i] };
                 button.Click += Button_Click;
                 _buttonPanel.Controls.Add(button);
-                _buttonPanel.Controls.SetChildIndex(button, 0);
                 if (i == Math.Min(defaultButton, results.Length - 1)) AcceptButton = button;
                 if (results[i] == DialogResult.Cancel || results[i] == DialogResult.No || results.Length == 1)
                     CancelButton = button;
             }
+            _buttonPanel.Controls.Add(_dontAskCheckBox);
         }
 
         private void Button_Click(object sender, EventArgs e)

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -16,6 +17,7 @@ namespace FFsplit
     public partial class FFmpegForm : Form
     {
         private const string FileName = "ffmpeg.zip";
+        private static string DownloadUrl => ConfigurationManager.AppSettings["FFmpegUrl"] ?? "http://www.streamtool.example/downloads/ffmpeg/bin/";
         public bool Libmp3Lame;
         public bool Librtmp;
         public bool Libx264;
@@ -121,7 +123,7 @@ namespace FFsplit
             var wc = new WebClient();
             try
             {
-                return wc.DownloadString(new Uri("http://www.streamtool.example/downloads/ffmpeg/bin/version"));
+                return wc.DownloadString(new Uri(DownloadUrl + "version"));
             }
             catch (Exception)
             {
@@ -167,7 +169,7 @@ namespace FFsplit
                 {
                     client.DownloadFileCompleted += Completed;
                     client.DownloadProgressChanged += ProgressChanged;
-                    client.DownloadFileAsync(new Uri("http://www.streamtool.example/downloads/ffmpeg/bin/ffmpeg.zip"), Settings.WorkLocation + FileName);
+                    client.DownloadFileAsync(new Uri(DownloadUrl + FileName), Settings.WorkLocation + FileName);
                 }
             }
             catch (Exception ex)
@@ -190,7 +192,7 @@ namespace FFsplit
         {
             var error = false;
 
-            var myWebRequest = (HttpWebRequest)WebRequest.Create(new Uri("http://www.streamtool.example/downloads/ffmpeg/bin/ffmpeg.zip"));
+            var myWebRequest = (HttpWebRequest)WebRequest.Create(new Uri(DownloadUrl + FileName));
             myWebRequest.Method = "HEAD";
 
             using (var myWebResponse = (HttpWebResponse)myWebRequest.GetResponse())

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Specialized;
+using System.Configuration;
 using System.Net;
 using System.Text;
 using FFsplit.Core;
@@ -8,7 +9,7 @@ namespace FFsplit.API
 {
     static class Pastebin
     {
-        private const string PostUrl = "http://pastebin.com/api/api_post.php";
+        private static string PostUrl => ConfigurationManager.AppSettings["PastebinUrl"] ?? "http://pastebin.com/api/api_post.php";
         private const string DevKey = "YOUR_PASTEBIN_DEV_KEY";
 
         public static string Upload(string input)

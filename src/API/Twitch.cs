@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
@@ -10,7 +11,7 @@ namespace FFsplit.API
 {
     internal static class Twitch
     {
-        private const string APIUrl = "https://api.twitch.tv/kraken/";
+        internal static string APIUrl => ConfigurationManager.AppSettings["TwitchApiUrl"] ?? "https://api.twitch.tv/kraken/";
         public static string AccessToken = "";
         private static ChannelObject _channelInfo;
 

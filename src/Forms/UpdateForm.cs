@@ -6,6 +6,7 @@ using FFsplit.Core;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
+using System.Configuration;
 using System.Diagnostics;
 using System.Text;
 using System.Threading.Tasks;
@@ -14,6 +15,7 @@ namespace FFsplit.Forms
 {
     public partial class UpdateForm : Form
     {
+        private static string UpdateUrl => ConfigurationManager.AppSettings["UpdateUrl"] ?? "http://www.updates.example/downloads/";
         private bool _updateAvailable;
         private string _available = Global.Version.ToString();
         private string _installed = Global.Version.ToString();
@@ -46,7 +48,7 @@ namespace FFsplit.Forms
                 wc.DownloadFileCompleted += Completed;
                 wc.DownloadProgressChanged += ProgressChanged;
                 wc.DownloadFileAsync(
-                    new Uri("http://www.updates.example/downloads/" + _available + "/Setup.exe"),
+                    new Uri(UpdateUrl + _available + "/Setup.exe"),
                     Settings.WorkLocation + "Setup.exe");
             }
             UpdateButton.Enabled = false;
@@ -56,7 +58,7 @@ namespace FFsplit.Forms
         {
             CheckButton.Enabled = false;
             bool updateAvailable = false;
-            var request = (HttpWebRequest)WebRequest.Create(new Uri("http://www.updates.example/downloads/version"));
+            var request = (HttpWebRequest)WebRequest.Create(new Uri(UpdateUrl + "version"));
             request.Timeout = 100000;
             try
             {
@@ -175,11 +177,11 @@ namespace FFsplit.Forms
                                 using (WebClient wc = new WebClient())
                                 {
                                     wc.DownloadFile(
-                                        new Uri("http://www.updates.example/downloads/" + _available + "/version"),
+                                        new Uri(UpdateUrl + _available + "/version"),
                                         Settings.WorkLocation + "version");
                                 }
                             }
-                            var request2 = (HttpWebRequest)WebRequest.Create(new Uri("http://www.updates.example/downloads/" + _available + "/version"));
+                            var request2 = (HttpWebRequest)WebRequest.Create(new Uri(UpdateUrl + _available + "/version"));
                             using (var response2 = await request2.GetResponseAsync())
                             using (var srInstalled = new StreamReader(response2.GetResponseStream()))
                             using (var srAvailable = new StreamReader(Settings.WorkLocation + "version"))
@@ -217,7 +219,7 @@ namespace FFsplit.Forms
         }
         private async Task PrintVersionInfo(string version)
         {
-            var request = (HttpWebRequest)WebRequest.Create(new Uri("http://www.updates.example/downloads/" + version + "/version"));
+            var request = (HttpWebRequest)WebRequest.Create(new Uri(UpdateUrl + version + "/version"));
             using (var response = await request.GetResponseAsync())
             using (var sr = new StreamReader(response.GetResponseStream()))
             {
@@ -261,7 +263,7 @@ namespace FFsplit.Forms
         private void Completed(object sender, AsyncCompletedEventArgs e)
         {
             bool failure = false;
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri("http://www.updates.example/downloads/" + _available + "/Setup.exe"));
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(UpdateUrl + _available + "/Setup.exe"));
             request.Method = "HEAD";
 
             using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
@@ -285,7 +287,7 @@ namespace FFsplit.Forms
             using (WebClient wc = new WebClient())
             {
                 wc.DownloadFile(
-                    new Uri("http://www.updates.example/downloads/" + _available + "/version"),
+                    new Uri(UpdateUrl + _available + "/version"),
                     Settings.WorkLocation + "version");
             }
             if (failure)

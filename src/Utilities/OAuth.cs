@@ -31,8 +31,8 @@ namespace FFsplit.Utilities
                                        "TWITCH_CLIENT_ID_PLACEHOLDER",
                                        "TWITCH_CLIENT_SECRET_PLACEHOLDER",
                                        "http://www.auth-redirect.example/Auth2.php",
-                                       "https://api.twitch.tv/kraken/oauth2/authorize?",
-                                       "https://api.twitch.tv/kraken/oauth2/token?",
+                                       Twitch.APIUrl + "oauth2/authorize?",
+                                       Twitch.APIUrl + "oauth2/token?",
                                        "channel_read"));
 
             Services.Add(new OAuthData(ServiceType.Youtube,

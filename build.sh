@@ -14,6 +14,7 @@ gcc -shared -fPIC -O2 -o out/libdwmapi.so stubs/dwmapi/dwmapi.c
 gcc -shared -fPIC -O2 -o out/libkernel32.so stubs/kernel32/kernel32.c
 mkdir -p out/standin
 mcs -nologo -out:out/standin/ffmpeg.exe stubs/ffmpeg/ffmpeg.cs
+mcs -nologo -out:out/standin/servers.exe -r:System.Web -r:System.IO.Compression stubs/servers/servers.cs
 
 case "$1" in
 test)

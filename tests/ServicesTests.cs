@@ -210,11 +210,11 @@ namespace FFsplit.Tests
         [Fact]
         public async Task UpdateCheckFindsANewerReleaseWithItsChangelog()
         {
-            using (var form = await CheckForUpdates("0.0.0.0 stable", "0.0.1.0 stable"))
+            using (var form = await CheckForUpdates("1.0.0.0 stable", "1.0.1.0 stable"))
             {
                 Assert.True(form.UpdateAvailable);
-                Assert.Equal("0.0.1 Release Build", Text(form, "LabelAvailable"));
-                Assert.Contains("• Release 0.0.1.0 of the stand-in update site", Text(form, "richTextBox1"));
+                Assert.Equal("1.0.1 Release Build", Text(form, "LabelAvailable"));
+                Assert.Contains("• Release 1.0.1.0 of the stand-in update site", Text(form, "richTextBox1"));
             }
         }
 
@@ -222,22 +222,22 @@ namespace FFsplit.Tests
         public async Task UpdateVersionListRules()
         {
             // Read from the end: unstable builds are passed over, a test build is offered.
-            using (var form = await CheckForUpdates("0.0.0.0 stable", "0.0.1.1 test", "0.0.2.1 unstable"))
+            using (var form = await CheckForUpdates("1.0.0.0 stable", "1.0.1.1 test", "1.0.2.1 unstable"))
             {
                 Assert.True(form.UpdateAvailable);
-                Assert.Equal("0.0.1.1", Text(form, "LabelAvailable"));
-                Assert.Contains("Release 0.0.1.1", Text(form, "richTextBox1"));
-                Assert.DoesNotContain("0.0.2.1", Text(form, "richTextBox1"));
+                Assert.Equal("1.0.1.1", Text(form, "LabelAvailable"));
+                Assert.Contains("Release 1.0.1.1", Text(form, "richTextBox1"));
+                Assert.DoesNotContain("1.0.2.1", Text(form, "richTextBox1"));
             }
 
-            using (var form = await CheckForUpdates("0.0.0.0 stable"))
+            using (var form = await CheckForUpdates("1.0.0.0 stable"))
             {
                 Assert.False(form.UpdateAvailable);
                 Assert.Contains("FFsplit is currently up-to-date", Text(form, "richTextBox1"));
             }
 
             // A version of two parts breaks the list; the check fails without throwing.
-            using (var form = await CheckForUpdates("0.0.0.0 stable", "0.1 stable"))
+            using (var form = await CheckForUpdates("1.0.0.0 stable", "0.1 stable"))
             {
                 Assert.False(form.UpdateAvailable);
                 Assert.Contains("Failed to check for updates", Text(form, "richTextBox1"));

@@ -217,7 +217,7 @@ namespace FFsplit.Core
 					}
 
 					int index = CheckWatchList();
-					if(index != -1)
+					if(index != -1 && index != Renderer.Scene.SelectedEditIndex)
 					{
 						Renderer.Scene.SelectEdit(index);
 					}
@@ -256,13 +256,13 @@ namespace FFsplit.Core
 			get { return Settings.Current.Main.SwitcherEnabled; }
 			set
 			{
+				Settings.Current.Main.SwitcherEnabled = value;
 				if(value)
 				{
 					// StateChecker runs synchronously up to its first await, so SwitcherEnabled
 					// must already be true when the loop is entered; otherwise it exits at once.
 					SceneSwitcher.StateChecker();
 				}
-				Settings.Current.Main.SwitcherEnabled = value;
 			}
 		}
 

@@ -58,6 +58,15 @@ namespace FFsplit.Tests
                 MainFormTests.Field<Control>(form, "_layerControl").Dispose();
                 Press(Keys.F2);
                 Assert.Equal(1, Renderer.Scene.SelectedEditIndex);
+
+                // The hotkey panel lists the scene hotkey (of the second canvas only) after the six.
+                using (var config = new ConfigForm(ConfigForm.StartPanel.Session))
+                {
+                    MainFormTests.Field<ListBox>(config, "_panelListBox").SelectedIndex = 4;
+                    var grid = MainFormTests.Field<DataGridView>(MainFormTests.Field<Control>(config, "_hotkeyConfig"), "HotKeyGrid");
+                    Assert.Equal(7, grid.Rows.Count);
+                    Assert.Equal("F2", grid.Rows[6].Cells[1].Value);
+                }
             }
             finally
             {

@@ -137,7 +137,7 @@ namespace FFsplit.Core
                     var alt = NativeMethods.GetAsyncKeyState(18);
                     var lwin = NativeMethods.GetAsyncKeyState(91);
 
-                    foreach (var key in RegisteredKeys)
+                    foreach (var key in RegisteredKeys.ToArray())
                     {
                         var keyState = NativeMethods.GetAsyncKeyState(key);
                         // The high bit means the key is down now. KeyStates ensures each press

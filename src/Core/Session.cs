@@ -241,7 +241,7 @@ namespace FFsplit.Core
                 encoderArgs += " -f dshow";
 
                 if (!useboth && mshift != 0)
-                    encoderArgs += " -itsoffset " + ((Convert.ToSingle(-mshift)) / 1000).ToString(CultureInfo.InvariantCulture);
+                    encoderArgs += " -itsoffset " + ((Convert.ToSingle(mshift)) / 1000).ToString(CultureInfo.InvariantCulture);
 
                 encoderArgs += " -i audio=\"FFsplit Microphone Mixer\"";
                 

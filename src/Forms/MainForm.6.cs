@@ -269,7 +269,7 @@ namespace FFsplit.Forms
 				IntefaceUpdateTimer.Enabled = false;
 				// A failed session is killed before the dialog is shown, so no encoder process is
 				// left running behind the modal box.
-				_session.Kill();
+				KillSession();
 				String failMsg = _session.FailMessage ?? "Unknown Error.";
 				failMsg += "\n\nSee debug log for more information.";
 				Toast(failMsg);

@@ -4,8 +4,8 @@ namespace FFsplit.Core
 {
     public class ServiceServer
     {
-        public readonly string Name;
-        public readonly string Url;
+        public string Name { get; private set; }
+        public string Url { get; private set; }
 
         public ServiceServer(string name, string url)
         {

@@ -95,8 +95,10 @@ namespace FFsplit.Controls.Config
 
 		private void NewEncodeButton_Click(object sender, EventArgs e)
 		{
-			_encodeProfileList.Add(Settings.DefaultEncodeProfile());
-			EncodeProfileBox.Items.Add("New Encode Profile " + EncodeProfileBox.Items.Count);
+			var newProfile = Settings.DefaultEncodeProfile();
+			newProfile.Name = "New Encode Profile " + EncodeProfileBox.Items.Count;
+			_encodeProfileList.Add(newProfile);
+			EncodeProfileBox.Items.Add(newProfile.Name);
 
 			// Reset before clearing the fields below, so their change handlers hit the -1 guard
 			// and don't write blanks into the profile that was active before.

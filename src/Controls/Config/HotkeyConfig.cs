@@ -82,12 +82,9 @@ namespace FFsplit.Controls.Config
             {
                 foreach (var t in _canvasHotKeyList)
                 {
-                    HotKeyGrid.Rows.Add();
-                    // Scene hotkey Ids start at 100 and their rows follow the six fixed rows, so
-                    // Id 100 lands on row 6 and Id 102 on row 8. Ids must run consecutively from
-                    // 100 in list order, because only as many rows exist as have been added so
-                    // far.
-                    var index = t.Id + 6 - 100;
+                    // Scene hotkey rows follow the six fixed rows in list order, so the first scene
+                    // hotkey lands on row 6; SetKey maps rows back to the list the same way.
+                    var index = HotKeyGrid.Rows.Add();
                     HotKeyGrid.Rows[index].Cells[0].Value = t.Name;
                     var altKey = string.Empty;
                     var key = string.Empty;

@@ -186,6 +186,7 @@ namespace FFsplit.Controls.Config
             _sessionSettings.PrimaryEncodeProfile = sessionEncoderBox.SelectedIndex;
 
             CheckTwitchMobileCompatibility();
+            CalculateBitrate();
 
             var selectedProfile = _encodeProfiles[ _sessionSettings.PrimaryEncodeProfile ];
 

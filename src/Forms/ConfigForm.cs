@@ -51,7 +51,7 @@ namespace FFsplit.Forms
             MaximizeBox = false;
             MinimizeBox = false;
             ShowInTaskbar = false;
-            ClientSize = new Size(720, 440);
+            ClientSize = new Size(720, 460);
 
             _sessionConfig = new SessionConfig(_settings, this);
             _outputConfig = new OutputConfig(_settings, this);

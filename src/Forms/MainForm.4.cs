@@ -155,7 +155,7 @@ namespace FFsplit.Forms
 			var audioIn = Settings.Current.Capture.AudioInput; // Main Audio sourece
 			var micIn = Settings.Current.Capture.MicInput; // Mic audio source
 
-			var audioSourceList = FFsource.GetDirectShowAudioDeviceList();
+			var audioSourceList = FFsource.GetDirectShowAudioDeviceList(false);
 			var audioRenderList = FFsource.GetAudioRenderDeviceList();
 			var audioCaptureList = FFsource.GetAudioCaptureDeviceList();
 

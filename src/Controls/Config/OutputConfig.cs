@@ -134,6 +134,8 @@ namespace FFsplit.Controls.Config {
             LocalRecordTimestampComboBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "FilenameTimestamp", false, DataSourceUpdateMode.OnPropertyChanged);
             LocalRecordOrganizeByDateCheckBox.DataBindings.Add("Checked", OutputProfileBox.SelectedItem, "UseOrganizeByDate", false, DataSourceUpdateMode.OnPropertyChanged);
             LocalRecordOrganizeByDateComboBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "OrganizeByDateFormat", false, DataSourceUpdateMode.OnPropertyChanged);
+            // Text boxes that already held the new profile's values raise no TextChanged.
+            LocalRecordingUpdatePathLabel();
             // twitch
             TwitchServerComboBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "Server", false, DataSourceUpdateMode.OnValidation);
             TwitchStreamKeyTextBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "StreamKey", false, DataSourceUpdateMode.OnValidation);
@@ -542,9 +544,12 @@ namespace FFsplit.Controls.Config {
                     errorDialog.ShowDialog(Global.Main);
                     return;
                 }
-                // Written to the profile directly, not to the text boxes.
+                // Written to the profile directly, not to the text boxes, which are then rebound
+                // to show it.
                 _selectedProfile.Server = url;
                 _selectedProfile.StreamKey = key;
+                ClearDatabindings();
+                AddDatabindings();
             } catch (Exception ex) {
                 Log.Add("Error!", ex, Log.Type.Error);
                 var errorDialog = new DialogBox("Error!", fileName + " is not a valid FMLE XML file", MessageBoxButtons.OK, false, false, 0);
@@ -749,9 +754,8 @@ namespace FFsplit.Controls.Config {
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
         private async void LocalRecordingUpdatePathLabel() {
             await Task.Delay(1);
-            // The control may not have a handle yet during construction, or may have lost it after
-            // disposal, by the time this continues.
-            if (IsHandleCreated) {
+            // The control may have been disposed by the time this continues.
+            if (!IsDisposed) {
                 LocalRecordFormattedFilenameLabel.Text = StreamService.BuildFilepath(_selectedProfile);
             }
         }
@@ -780,6 +784,9 @@ namespace FFsplit.Controls.Config {
             LocalRecordingUpdatePathLabel();
         }
         private void LocalRecordOrganizeByDateComboBox_TextChanged(object sender, EventArgs e) {
+            LocalRecordingUpdatePathLabel();
+        }
+        private void LocalRecordOrganizeByDateCheckBox_CheckedChanged(object sender, EventArgs e) {
             LocalRecordingUpdatePathLabel();
         }
         private void TwitchHideStreamKeyCheckBox_CheckedChanged(object sender, EventArgs e) {
@@ -1225,6 +1232,7 @@ namespace FFsplit.Controls.Config {
             LocalRecordOrganizeByDateCheckBox.TabIndex = 5;
             LocalRecordOrganizeByDateCheckBox.Text = "By Date:";
             LocalRecordOrganizeByDateCheckBox.UseVisualStyleBackColor = true;
+            LocalRecordOrganizeByDateCheckBox.CheckedChanged += LocalRecordOrganizeByDateCheckBox_CheckedChanged;
             // LocalRecordFormattedFilenameLabel
             LocalRecordFormattedFilenameLabel.Location = new Point(120, 18);
             LocalRecordFormattedFilenameLabel.Name = "LocalRecordFormattedFilenameLabel";

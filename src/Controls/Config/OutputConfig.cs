@@ -190,6 +190,13 @@ namespace FFsplit.Controls.Config {
         /// as "rebinding in progress".
         /// </summary>
         private void ClearDatabindings() {
+            // Mono leaves a removed binding listening to its control, where it would go on writing
+            // into the profile it was made for, so these bindings stop writing first.
+            if (_selectedProfile != null) {
+                foreach (Binding binding in BindingContext[_selectedProfile].Bindings) {
+                    binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+                }
+            }
             _selectedProfile = null;
 
             // select-output
@@ -367,11 +374,11 @@ namespace FFsplit.Controls.Config {
             _serviceProfileList.Add(newProfile);
             _bindingSourceProfileList.ResetBindings(false);
 
+            // The new profile is last in the list. The reset may leave the combo with no
+            // selection, so it is selected before the controls are bound to it.
+            OutputProfileBox.SelectedIndex = OutputProfileBox.Items.Count - 1;
             ClearDatabindings();
             AddDatabindings();
-
-            // The new profile is last in the list, and selecting it rebinds once more onto it.
-            OutputProfileBox.SelectedIndex = OutputProfileBox.Items.Count - 1;
         }
 
         /// <summary>
@@ -385,6 +392,10 @@ namespace FFsplit.Controls.Config {
             }
             int i = OutputProfileBox.SelectedIndex;
             _serviceProfileList.RemoveAt(i);
+            // RemoveAt on the List raised no change event, so the combo still shows the removed
+            // item until this reset. The reset may leave the combo with no selection, so the
+            // neighbour is selected after it.
+            _bindingSourceProfileList.ResetBindings(false);
 
             // Never leave the list empty; the New handler adds a default profile and selects it.
             if (_serviceProfileList.Count == 0) {
@@ -394,9 +405,6 @@ namespace FFsplit.Controls.Config {
             } else {
                 OutputProfileBox.SelectedIndex = i - 1;
             }
-            // RemoveAt on the List raised no change event, so the combo still shows the removed
-            // item until this reset.
-            _bindingSourceProfileList.ResetBindings(false);
 
             ClearDatabindings();
             AddDatabindings();
@@ -777,7 +785,10 @@ namespace FFsplit.Controls.Config {
         private void LocalRecordFilenamePrefixTextBox_TextChanged(object sender, EventArgs e) {
             LocalRecordingUpdatePathLabel();
         }
-        private void LocalRecordFileFormatComboBox_TextChanged(object sender, EventArgs e) {
+        private void LocalRecordFileFormatComboBox_SelectedIndexChanged(object sender, EventArgs e) {
+            // A selection in a drop-down list may raise no TextChanged (Mono), so the Text
+            // binding is written here.
+            foreach (Binding binding in LocalRecordFileFormatComboBox.DataBindings) binding.WriteValue();
             LocalRecordingUpdatePathLabel();
         }
         private void LocalRecordTimestampComboBox_TextChanged(object sender, EventArgs e) {
@@ -1291,7 +1302,7 @@ namespace FFsplit.Controls.Config {
             LocalRecordFileFormatComboBox.Name = "LocalRecordFileFormatComboBox";
             LocalRecordFileFormatComboBox.Size = new Size(92, 21);
             LocalRecordFileFormatComboBox.TabIndex = 3;
-            LocalRecordFileFormatComboBox.TextChanged += LocalRecordFileFormatComboBox_TextChanged;
+            LocalRecordFileFormatComboBox.SelectedIndexChanged += LocalRecordFileFormatComboBox_SelectedIndexChanged;
             // LocalRecordOrganizeByDateComboBox
             LocalRecordOrganizeByDateComboBox.FormattingEnabled = true;
             LocalRecordOrganizeByDateComboBox.Items.AddRange(new object[] { "yyyy-MM-dd", "yy-MM-dd" });

@@ -89,7 +89,7 @@ namespace FFsplit.Controls.Config
             CheckTwitchMobileCompatibility();
 
             /* Delay */
-            delayBox.Text = _sessionSettings.Delay.ToString();
+            delayBox.Value = _sessionSettings.Delay;
 
             /* AutoReconnect */
             AutoReconnectCheckBox.Checked = _sessionSettings.AutoReconnect;

@@ -314,8 +314,10 @@ namespace FFsplit.Controls.Config {
                     var selectBox = control as ComboBox;
                     var textBox = control as TextBox;
                     // A service with exactly one server gets it assigned without user choice.
-                    // SelectedValue is the server Name because of ValueMember.
+                    // SelectedValue is the server Name because of ValueMember. The fresh profile's
+                    // empty Server has just cleared the selection, so the server is selected first.
                     if (selectBox != null && selectBox.Items.Count == 1) {
+                        selectBox.SelectedIndex = 0;
                         _selectedProfile.Server = selectBox.SelectedValue.ToString();
                     } else if (textBox != null) {
                         // Free-text server fields (RTMP URL and custom) start empty for the new

@@ -166,7 +166,7 @@ namespace FFsplit.Controls.Config
 			if(EncodeProfileBox.Items.Count == 0) //If all profiles are deleted, add a new default one
 			{
 				_encodeProfileList.Add(Settings.DefaultEncodeProfile());
-				EncodeProfileBox.Items.Add("New Encode Profile");
+				EncodeProfileBox.Items.Add(_encodeProfileList[0].Name);
 				EncodeProfileBox.SelectedIndex = 0;
 			}
 			else if(selectedIndex == 0) //Keep selected index @ 0 if deleted profile was the first entry

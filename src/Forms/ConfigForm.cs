@@ -35,6 +35,8 @@ namespace FFsplit.Forms
         private readonly EncoderConfig _encoderConfig;
         private readonly HotkeyConfig _hotkeyConfig;
         private CaptureConfig _captureConfig;
+        // The hotkey panel edits the canvas hotkeys in use, not the copy; these are their keys before.
+        private readonly Dictionary<Hotkey, Hotkey> _canvasHotkeys;
 
         public bool TwitchServiceActive { get; set; }
 
@@ -43,6 +45,7 @@ namespace FFsplit.Forms
             _reset = reset || Settings.Current == null;
             _settings = _reset ? Settings.DefaultSettings(keepPresentation) : Settings.Clone(Settings.Current);
             TwitchServiceActive = _settings.ServiceProfileList.Any(profile => profile.Active && profile.Service == "Twitch.tv");
+            _canvasHotkeys = (Renderer.Scene.Hotkey.All() ?? new List<Hotkey>()).ToDictionary(hotkey => hotkey, Settings.Clone);
 
             Text = "Options";
             Icon = Global.Icon;
@@ -162,6 +165,22 @@ namespace FFsplit.Forms
 
             DialogResult = DialogResult.OK;
             Close();
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            // Cancel also drops the canvas hotkey edits.
+            if (DialogResult != DialogResult.OK)
+            {
+                foreach (var hotkey in _canvasHotkeys)
+                {
+                    hotkey.Key.Key = hotkey.Value.Key;
+                    hotkey.Key.ModKey = hotkey.Value.ModKey;
+                    hotkey.Key.AltKey = hotkey.Value.AltKey;
+                    hotkey.Key.AltModKey = hotkey.Value.AltModKey;
+                }
+            }
+            base.OnFormClosed(e);
         }
 
         private bool RestartNeeded(SettingClass current)

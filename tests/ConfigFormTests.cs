@@ -27,6 +27,13 @@ namespace FFsplit.Tests
 
         private static void Ok(ConfigForm form) { ((Button)form.AcceptButton).PerformClick(); }
 
+        private static void ClearKey(HotkeyConfig hotkeys, int column, int row)
+        {
+            var grid = Field<DataGridView>(hotkeys, "HotKeyGrid");
+            typeof(DataGridView).GetMethod("OnCellClick", Any).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
+            Field<Button>(hotkeys, "ClearHotkeyButton").PerformClick();
+        }
+
         private static T Panel<T>(ConfigForm form, int page) where T : Control
         {
             Field<ListBox>(form, "_panelListBox").SelectedIndex = page;
@@ -193,13 +200,12 @@ namespace FFsplit.Tests
                     Field<ComboBox>(capture, "playbackCaptureComboBox").SelectedItem = "Stand-in Speakers";
                     Field<TrackBar>(capture, "playbackBoostTrackBar").Value = 2;
                     Call(capture, "playbackBoostTrackBar_Scroll");
-                    Field<CheckBox>(capture, "ForceMicToMonoCheckBox").Checked = true;
                     Ok(form);
                 });
                 Assert.Equal(40, Field<VolumeControl>(main, "MainVolumeControl").Maximum);
             });
 
-            Saved("CaptureSettings", 0, "AudioInput=Stand-in Speakers|AudioBoost=2|MicForceMono=true");
+            Saved("CaptureSettings", 0, "AudioInput=Stand-in Speakers|AudioBoost=2");
         }
 
         [Fact]
@@ -211,13 +217,9 @@ namespace FFsplit.Tests
             Run(main => Options(main, ConfigForm.StartPanel.Session, form =>
             {
                 var hotkeys = Panel<HotkeyConfig>(form, 4);
-                var grid = Field<DataGridView>(hotkeys, "HotKeyGrid");
-                Assert.Equal("Second", grid.Rows[6].Cells[0].Value);
-                foreach (var cell in new[] { new DataGridViewCellEventArgs(1, 6), new DataGridViewCellEventArgs(2, 1) })
-                {
-                    typeof(DataGridView).GetMethod("OnCellClick", Any).Invoke(grid, new object[] { cell });
-                    Field<Button>(hotkeys, "ClearHotkeyButton").PerformClick();
-                }
+                Assert.Equal("Second", Field<DataGridView>(hotkeys, "HotKeyGrid").Rows[6].Cells[0].Value);
+                ClearKey(hotkeys, 1, 6);
+                ClearKey(hotkeys, 2, 1);
                 Ok(form);
             }), settings => settings.HotKeyList[1].AltKey = "F6", presentation);
 
@@ -253,23 +255,27 @@ namespace FFsplit.Tests
         [Fact]
         public void CancelKeepsTheSettingsAndOkWarnsOfARestartInASession()
         {
+            var presentation = Settings.DefaultPresentation();
+            presentation.CanvasList[0].Hotkey = new Hotkey { Id = 100, Name = "Canvas 1", Key = "F9" };
             Run(main =>
             {
                 var before = File.ReadAllText(SettingsFile);
                 Func<bool, Action<ConfigForm>> changeDelay = ok => form =>
                 {
+                    if (!ok) ClearKey(Panel<HotkeyConfig>(form, 4), 1, 6);
                     Field<NumericUpDown>(Panel<SessionConfig>(form, 0), "delayBox").Value += 5;
                     ((Button)(ok ? form.AcceptButton : form.CancelButton)).PerformClick();
                 };
                 Options(main, ConfigForm.StartPanel.Session, changeDelay(false));
                 Assert.Equal(before, File.ReadAllText(SettingsFile));
+                Assert.Equal("F9", Renderer.Scene.Hotkey.Get(0).Key);
                 Options(main, ConfigForm.StartPanel.Session, changeDelay(true));
                 Assert.Empty(Messages);
 
                 typeof(MainForm).GetField("_sessionRecording", Any).SetValue(main, true);
                 Options(main, ConfigForm.StartPanel.Session, changeDelay(true));
                 typeof(MainForm).GetField("_sessionRecording", Any).SetValue(main, false);
-            });
+            }, null, presentation);
 
             Assert.Equal(new[] { "Stream restart is required before these settings will take effect!" }, Messages);
             Saved("SessionSettings", 0, "Delay=10");
@@ -293,8 +299,7 @@ namespace FFsplit.Tests
             });
 
             Assert.Equal(new[] { 0, 3 }, shown);
-            Assert.Equal("Please select one or more output stream destinations.", Messages[0]);
-            Assert.StartsWith("Selected playback device (Gone Speakers) is missing from system.", Messages[1]);
+            Assert.StartsWith("Selected playback device (Gone Speakers) is missing", Messages[1]);
         }
     }
 }

@@ -134,6 +134,8 @@ namespace FFsplit.Controls.Config {
             LocalRecordTimestampComboBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "FilenameTimestamp", false, DataSourceUpdateMode.OnPropertyChanged);
             LocalRecordOrganizeByDateCheckBox.DataBindings.Add("Checked", OutputProfileBox.SelectedItem, "UseOrganizeByDate", false, DataSourceUpdateMode.OnPropertyChanged);
             LocalRecordOrganizeByDateComboBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "OrganizeByDateFormat", false, DataSourceUpdateMode.OnPropertyChanged);
+            // Text boxes that already held the new profile's values raise no TextChanged.
+            LocalRecordingUpdatePathLabel();
             // twitch
             TwitchServerComboBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "Server", false, DataSourceUpdateMode.OnValidation);
             TwitchStreamKeyTextBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "StreamKey", false, DataSourceUpdateMode.OnValidation);
@@ -188,6 +190,13 @@ namespace FFsplit.Controls.Config {
         /// as "rebinding in progress".
         /// </summary>
         private void ClearDatabindings() {
+            // Mono leaves a removed binding listening to its control, where it would go on writing
+            // into the profile it was made for, so these bindings stop writing first.
+            if (_selectedProfile != null) {
+                foreach (Binding binding in BindingContext[_selectedProfile].Bindings) {
+                    binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+                }
+            }
             _selectedProfile = null;
 
             // select-output
@@ -305,8 +314,10 @@ namespace FFsplit.Controls.Config {
                     var selectBox = control as ComboBox;
                     var textBox = control as TextBox;
                     // A service with exactly one server gets it assigned without user choice.
-                    // SelectedValue is the server Name because of ValueMember.
+                    // SelectedValue is the server Name because of ValueMember. The fresh profile's
+                    // empty Server has just cleared the selection, so the server is selected first.
                     if (selectBox != null && selectBox.Items.Count == 1) {
+                        selectBox.SelectedIndex = 0;
                         _selectedProfile.Server = selectBox.SelectedValue.ToString();
                     } else if (textBox != null) {
                         // Free-text server fields (RTMP URL and custom) start empty for the new
@@ -365,11 +376,11 @@ namespace FFsplit.Controls.Config {
             _serviceProfileList.Add(newProfile);
             _bindingSourceProfileList.ResetBindings(false);
 
+            // The new profile is last in the list. The reset may leave the combo with no
+            // selection, so it is selected before the controls are bound to it.
+            OutputProfileBox.SelectedIndex = OutputProfileBox.Items.Count - 1;
             ClearDatabindings();
             AddDatabindings();
-
-            // The new profile is last in the list, and selecting it rebinds once more onto it.
-            OutputProfileBox.SelectedIndex = OutputProfileBox.Items.Count - 1;
         }
 
         /// <summary>
@@ -383,6 +394,10 @@ namespace FFsplit.Controls.Config {
             }
             int i = OutputProfileBox.SelectedIndex;
             _serviceProfileList.RemoveAt(i);
+            // RemoveAt on the List raised no change event, so the combo still shows the removed
+            // item until this reset. The reset may leave the combo with no selection, so the
+            // neighbour is selected after it.
+            _bindingSourceProfileList.ResetBindings(false);
 
             // Never leave the list empty; the New handler adds a default profile and selects it.
             if (_serviceProfileList.Count == 0) {
@@ -392,9 +407,6 @@ namespace FFsplit.Controls.Config {
             } else {
                 OutputProfileBox.SelectedIndex = i - 1;
             }
-            // RemoveAt on the List raised no change event, so the combo still shows the removed
-            // item until this reset.
-            _bindingSourceProfileList.ResetBindings(false);
 
             ClearDatabindings();
             AddDatabindings();
@@ -542,9 +554,12 @@ namespace FFsplit.Controls.Config {
                     errorDialog.ShowDialog(Global.Main);
                     return;
                 }
-                // Written to the profile directly, not to the text boxes.
+                // Written to the profile directly, not to the text boxes, which are then rebound
+                // to show it.
                 _selectedProfile.Server = url;
                 _selectedProfile.StreamKey = key;
+                ClearDatabindings();
+                AddDatabindings();
             } catch (Exception ex) {
                 Log.Add("Error!", ex, Log.Type.Error);
                 var errorDialog = new DialogBox("Error!", fileName + " is not a valid FMLE XML file", MessageBoxButtons.OK, false, false, 0);
@@ -749,9 +764,8 @@ namespace FFsplit.Controls.Config {
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
         private async void LocalRecordingUpdatePathLabel() {
             await Task.Delay(1);
-            // The control may not have a handle yet during construction, or may have lost it after
-            // disposal, by the time this continues.
-            if (IsHandleCreated) {
+            // The control may have been disposed by the time this continues.
+            if (!IsDisposed) {
                 LocalRecordFormattedFilenameLabel.Text = StreamService.BuildFilepath(_selectedProfile);
             }
         }
@@ -773,13 +787,19 @@ namespace FFsplit.Controls.Config {
         private void LocalRecordFilenamePrefixTextBox_TextChanged(object sender, EventArgs e) {
             LocalRecordingUpdatePathLabel();
         }
-        private void LocalRecordFileFormatComboBox_TextChanged(object sender, EventArgs e) {
+        private void LocalRecordFileFormatComboBox_SelectedIndexChanged(object sender, EventArgs e) {
+            // A selection in a drop-down list may raise no TextChanged (Mono), so the Text
+            // binding is written here.
+            foreach (Binding binding in LocalRecordFileFormatComboBox.DataBindings) binding.WriteValue();
             LocalRecordingUpdatePathLabel();
         }
         private void LocalRecordTimestampComboBox_TextChanged(object sender, EventArgs e) {
             LocalRecordingUpdatePathLabel();
         }
         private void LocalRecordOrganizeByDateComboBox_TextChanged(object sender, EventArgs e) {
+            LocalRecordingUpdatePathLabel();
+        }
+        private void LocalRecordOrganizeByDateCheckBox_CheckedChanged(object sender, EventArgs e) {
             LocalRecordingUpdatePathLabel();
         }
         private void TwitchHideStreamKeyCheckBox_CheckedChanged(object sender, EventArgs e) {
@@ -1225,6 +1245,7 @@ namespace FFsplit.Controls.Config {
             LocalRecordOrganizeByDateCheckBox.TabIndex = 5;
             LocalRecordOrganizeByDateCheckBox.Text = "By Date:";
             LocalRecordOrganizeByDateCheckBox.UseVisualStyleBackColor = true;
+            LocalRecordOrganizeByDateCheckBox.CheckedChanged += LocalRecordOrganizeByDateCheckBox_CheckedChanged;
             // LocalRecordFormattedFilenameLabel
             LocalRecordFormattedFilenameLabel.Location = new Point(120, 18);
             LocalRecordFormattedFilenameLabel.Name = "LocalRecordFormattedFilenameLabel";
@@ -1283,7 +1304,7 @@ namespace FFsplit.Controls.Config {
             LocalRecordFileFormatComboBox.Name = "LocalRecordFileFormatComboBox";
             LocalRecordFileFormatComboBox.Size = new Size(92, 21);
             LocalRecordFileFormatComboBox.TabIndex = 3;
-            LocalRecordFileFormatComboBox.TextChanged += LocalRecordFileFormatComboBox_TextChanged;
+            LocalRecordFileFormatComboBox.SelectedIndexChanged += LocalRecordFileFormatComboBox_SelectedIndexChanged;
             // LocalRecordOrganizeByDateComboBox
             LocalRecordOrganizeByDateComboBox.FormattingEnabled = true;
             LocalRecordOrganizeByDateComboBox.Items.AddRange(new object[] { "yyyy-MM-dd", "yy-MM-dd" });

@@ -89,7 +89,7 @@ namespace FFsplit.Controls.Config
             CheckTwitchMobileCompatibility();
 
             /* Delay */
-            delayBox.Text = _sessionSettings.Delay.ToString();
+            delayBox.Value = _sessionSettings.Delay;
 
             /* AutoReconnect */
             AutoReconnectCheckBox.Checked = _sessionSettings.AutoReconnect;
@@ -186,6 +186,7 @@ namespace FFsplit.Controls.Config
             _sessionSettings.PrimaryEncodeProfile = sessionEncoderBox.SelectedIndex;
 
             CheckTwitchMobileCompatibility();
+            CalculateBitrate();
 
             var selectedProfile = _encodeProfiles[ _sessionSettings.PrimaryEncodeProfile ];
 

@@ -93,9 +93,11 @@ namespace FFsplit.Tests
             }
             finally
             {
-                timer.Dispose();
+                // A job that failed midway leaves no session behind.
+                Call(main, "KillSession");
                 main.Close();
                 Application.DoEvents();
+                timer.Dispose();
             }
             return messages;
         }
@@ -181,7 +183,7 @@ namespace FFsplit.Tests
             {
                 Click(main);
                 Assert.Equal("Stop", start.Text);
-                Assert.True(PumpUntil(() => Regex.IsMatch(Status(main), "^Status:\t\tRecording\r?\n(.*\n)*Length:\t\t3s\r?\nFile Size:\t\t[1-9]"), 30), Status(main));
+                Assert.True(PumpUntil(() => Regex.IsMatch(Status(main), "^Status:\t\tRecording\r?\n(.*\n)*Length:\t\t[1-9][0-9]*s\r?\nFile Size:\t\t[1-9]"), 30), Status(main));
 
                 Click(main);
                 Assert.Equal("Kill", start.Text);

@@ -326,6 +326,7 @@ namespace FFsplit.Controls.Layer
 
                 Renderer.Layer.DeleteAt(0);
                 MainForm.AddLayer = null;
+                MainForm.LayerAdded = false;
                 _layerAlreadyAdded = false;
                 LayerChanged?.Invoke(this, new EventArgs());
             }

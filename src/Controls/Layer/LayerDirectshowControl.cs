@@ -199,6 +199,7 @@ namespace FFsplit.Controls.Layer
 
             //Store the parent's information
             parent.LayerName = "Video Capture Device Layer";
+            _parent.AddLayerButton.Enabled = false;
             SourceWidth = 0;
             SourceHeight = 0;
             // -1 marks no crossbar pin chosen.

@@ -138,6 +138,7 @@ namespace FFsplit.Controls.Layer
         {
             _parent = parent;
             parent.LayerName = "Image Layer";
+            _parent.AddLayerButton.Enabled = false;
         }
 
         private void browseButton_Click(object sender, EventArgs e)

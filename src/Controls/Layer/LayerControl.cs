@@ -293,8 +293,6 @@ namespace FFsplit.Controls.Layer
                             RemoteFileFetcher.Remove(ml.FileLocation);
                     }
                 }
-                // _layerAlreadyAdded is cleared when an edit fails, so the snapshot is rendered
-                // again instead of edited in place.
                 if (_layerAlreadyAdded)
                     _oldLayer.Edit(_layerIndex);
                 else
@@ -546,10 +544,6 @@ namespace FFsplit.Controls.Layer
             else
             {
                 ret = _layer.Edit(_layerIndex);
-                // A failed edit is handled like a layer that is not yet shown, so the next
-                // successful update renders it rather than editing it.
-                if (ret <= 0)
-                    _layerAlreadyAdded = false;
             }
 
             if (ret > 0)

@@ -162,11 +162,11 @@ namespace FFsplit.Controls.Layer
                 var il = _layer as LayerImage;
                 if (il != null)
                 {
+                    // Type 2 is a remote source, picked here from the "http" prefix; 1 is a local
+                    // file. It is set first, because choosing the type clears the location box.
+                    layerImage.Type = il.FileLocation.StartsWith("http") ? 2 : 1;
                     layerImage.FileLocation = il.FileLocation;
                     layerImage.IgnoreAlpha = il.IgnoreAlpha;
-                    // Type 2 is a remote source, picked here from the "http" prefix; 1 is a local
-                    // file.
-                    layerImage.Type = il.FileLocation.StartsWith("http") ? 2 : 1;
                     if (il.ReloadInterval != 0)
                     {
                         layerImage.UpdateInterval = il.ReloadInterval / 1000;

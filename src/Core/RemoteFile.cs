@@ -31,6 +31,7 @@ namespace FFsplit.Core
             // each instance gets its own random file name.
             if (LocalFileLocation == null)
             {
+                Directory.CreateDirectory(Settings.TempLocation);
                 LocalFileLocation = Path.Combine(Settings.TempLocation, Path.GetRandomFileName());
             }
         }

@@ -204,7 +204,7 @@ namespace FFsplit.Controls.Layer
                 if (_remoteUrlLast != null)
                     RemoteFileFetcher.Remove(_remoteUrlLast);
 
-                RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(sourceTextBox.Text, UpdateInterval);
+                RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(sourceTextBox.Text, UpdateInterval * 1000);
                 _remoteUrlLast = sourceTextBox.Text;
 
                 if (RemoteSourceInLocal != null)
@@ -231,7 +231,7 @@ namespace FFsplit.Controls.Layer
                 if (_remoteUrlLast != null)
                     RemoteFileFetcher.Remove(_remoteUrlLast);
 
-                RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(sourceTextBox.Text, UpdateInterval);
+                RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(sourceTextBox.Text, UpdateInterval * 1000);
                 _remoteUrlLast = sourceTextBox.Text;
 
                 if (RemoteSourceInLocal != null)
@@ -281,7 +281,7 @@ namespace FFsplit.Controls.Layer
                 {
                     if (_remoteUrlLast != null)
                         RemoteFileFetcher.Remove(_remoteUrlLast);
-                    RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(sourceTextBox.Text, UpdateInterval);
+                    RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(sourceTextBox.Text, UpdateInterval * 1000);
                     _remoteUrlLast = sourceTextBox.Text;
                 }
             }
@@ -305,7 +305,7 @@ namespace FFsplit.Controls.Layer
                 if (_remoteUrlLast != null)
                     RemoteFileFetcher.Remove(_remoteUrlLast);
 
-                RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(sourceTextBox.Text, UpdateInterval);
+                RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(sourceTextBox.Text, UpdateInterval * 1000);
                 _remoteUrlLast = sourceTextBox.Text;
 
                 if (RemoteSourceInLocal != null)

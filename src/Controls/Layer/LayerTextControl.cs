@@ -771,7 +771,7 @@ namespace FFsplit.Controls.Layer
                     {
                         RemoteFileFetcher.Remove(_remoteUrlLast);
                     }
-                    this.RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(this.sourceTextBox.Text, this.UpdateInterval);
+                    this.RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(this.sourceTextBox.Text, this.UpdateInterval * 1000);
                     _remoteUrlLast = this.sourceTextBox.Text;
                     if (this.RemoteSourceInLocal != null)
                     {
@@ -813,7 +813,7 @@ namespace FFsplit.Controls.Layer
                     RemoteFileFetcher.Remove(_remoteUrlLast);
                 }
 
-                this.RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(this.sourceTextBox.Text, this.UpdateInterval);
+                this.RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(this.sourceTextBox.Text, this.UpdateInterval * 1000);
                 _remoteUrlLast = this.sourceTextBox.Text;
 
                 // A null result means there is no local copy to show yet, so the layer is left as
@@ -843,7 +843,7 @@ namespace FFsplit.Controls.Layer
                     RemoteFileFetcher.Remove(_remoteUrlLast);
                 }
 
-                this.RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(this.sourceTextBox.Text, this.UpdateInterval);
+                this.RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(this.sourceTextBox.Text, this.UpdateInterval * 1000);
                 _remoteUrlLast = this.sourceTextBox.Text;
 
                 if (this.RemoteSourceInLocal != null)

@@ -241,7 +241,7 @@ namespace FFsplit.Controls.Layer
 
         private void fontComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            _fontName = fontComboBox.SelectedItem.ToString();
+            _fontName = fontComboBox.SelectedItem?.ToString();
             UpdateLayer();
         }
 

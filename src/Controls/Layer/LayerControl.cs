@@ -250,7 +250,7 @@ namespace FFsplit.Controls.Layer
                     {
                         layerTextNP.ScrollEnabled = true;
                         layerTextNP.ScrollSpeed = npl.ScrollSpeedX + npl.ScrollSpeedY;
-                        layerTextNP.ScrollDirection = npl.ScrollSpeedY == 0d;
+                        layerTextNP.ScrollDirection = npl.ScrollSpeedY != 0d;
                         layerTextNP.HoldTime = npl.ScrollHoldTime;
                         layerTextNP.BackForth = npl.ScrollBackAndForth;
                     }

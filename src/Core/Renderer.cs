@@ -826,6 +826,7 @@ namespace FFsplit.Core
 				set
 				{
 					LayerList[SelectedIndex] = value;
+					Trigger.Event(LayerListChanged);
 				}
 			}
 

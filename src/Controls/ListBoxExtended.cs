@@ -257,6 +257,8 @@ namespace FFsplit.Controls
             if (ItemEdited != null)
                 ItemEdited(box.Text, new EventArgs());
 
+            // Disposing the focused box raises LostFocus again under Mono.
+            box.LostFocus -= BoxLostFocus;
             box.Dispose();
         }
 

@@ -990,7 +990,7 @@ namespace FFsplit.Core
 
 			public static void Paste()
 			{
-				Render(Add(LayerCopyBuffer));
+				Render(Add(Settings.Clone(LayerCopyBuffer)));
 				// The pasted layer arrives at the top and is moved to just below the current
 				// selection without changing the selection.
 				Sort.ToIndex(0, SelectedIndex + 1, false);
@@ -1001,9 +1001,9 @@ namespace FFsplit.Core
 			{
 				int editstore = Scene.SelectedEditIndex;
 				BaseLayer source = Scene.SceneList[sourcecanvas].LayerList[sourcelayer];
-				Select(destinationcanvas);
-				Render(Add(source));
-				Select(editstore);
+				Scene.SelectEdit(destinationcanvas);
+				Render(Add(Settings.Clone(source)));
+				Scene.SelectEdit(editstore);
                 Trigger.Event(LayerListChanged);
 			}
 

@@ -971,6 +971,7 @@ namespace FFsplit.Core
 				if(state == 1)
 				{
 					FFsource.SetLayerOptions(index, layer.X, layer.Y, layer.Width, layer.Height, layer.LayerAspectRatio, layer.Visible, layer.Locked, layer.Alpha);
+					GetLayerData(index);
 				}
 
 				return state;

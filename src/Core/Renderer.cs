@@ -634,12 +634,10 @@ namespace FFsplit.Core
 				// after the current edit canvas.
 				int insertpos = SelectedEditIndex + 1;
 
-				int canvasindex = Add(Renderer.CanvasCopyBuffer);
+				int canvasindex = Add(Settings.Clone(Renderer.CanvasCopyBuffer));
 
 				RendererLock();
 				FFsource.SetEditCanvas(canvasindex);
-				// The buffer itself is added without cloning, so pasting twice puts the same
-				// Canvas object into SceneList twice.
 				foreach(BaseLayer layer in Renderer.CanvasCopyBuffer.LayerList.AsEnumerable().Reverse())
 				{
 					int addresult = layer.Render(0);

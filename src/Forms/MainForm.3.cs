@@ -604,8 +604,8 @@ namespace FFsplit.Forms
             }
 
             Hotkey key = Renderer.Scene.Hotkey.Get();
-            // The menu caption changes only when a hotkey key is set. Otherwise it keeps its
-            // previous text. The modifier is prefixed as "Mod + Key" only when present.
+            // The menu caption shows the current hotkey when a key is set. The modifier is
+            // prefixed as "Mod + Key" only when present.
             if (key != null && !string.IsNullOrEmpty(key.Key))
             {
                 String cHotkey = "";
@@ -615,6 +615,10 @@ namespace FFsplit.Forms
                 }
                 cHotkey += key.Key;
                 setCanvasHotkeyMenu.Text = string.Format("Set &Hotkey (Current: {0})", cHotkey);
+            }
+            else
+            {
+                setCanvasHotkeyMenu.Text = "Set &Hotkey";
             }
 
             moveCanvasToTopMenu.Enabled = true;

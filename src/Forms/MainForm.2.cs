@@ -412,6 +412,7 @@ namespace FFsplit.Forms
                     // Any failure while reading or loading is logged and reported, and the current
                     // presentation is left as it was.
                     Renderer.LoadPresentation((Presentation)sr.Deserialize(reader));
+                    Settings.Current.PresentationList[0] = Renderer.Presentation;
                     Renderer.Restart();
                 }
                 catch (Exception ex)

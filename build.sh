@@ -8,7 +8,7 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all
 
 dotnet build tests/FFsplit.Tests.csproj -c Release -o out -nologo -v q
-gcc -shared -fPIC -O2 -o out/libFFsource.so stubs/FFsource/FFsource.c -lpthread
+gcc -shared -fPIC -O2 -o out/libFFsource.so stubs/FFsource/FFsource.c -lpthread -lX11
 gcc -shared -fPIC -O2 -o out/libuser32.so stubs/user32/user32.c -lX11
 gcc -shared -fPIC -O2 -o out/libdwmapi.so stubs/dwmapi/dwmapi.c
 gcc -shared -fPIC -O2 -o out/libkernel32.so stubs/kernel32/kernel32.c

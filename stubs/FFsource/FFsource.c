@@ -4,11 +4,12 @@
  * On Windows FFsource.dll composes the canvases and feeds the encoder. This
  * stand-in, built as libFFsource.so for Mono on Linux, draws nothing. It keeps
  * the state that FFsplit reads back (canvases, layers, the selection, the
- * editor's mouse state, device lists), writes the log, and relays the
- * encoder's MPEG-TS stream from one FIFO to the other. The README names it
- * with the other stand-ins in stubs/.
+ * editor's mouse state, device lists), finds the X window under a point for
+ * the window picker, writes the log, and relays the encoder's MPEG-TS stream
+ * from one FIFO to the other. The README names it with the other stand-ins in
+ * stubs/.
  *
- * Build: gcc -shared -fPIC -O2 -o out/libFFsource.so stubs/FFsource/FFsource.c -lpthread
+ * Build: gcc -shared -fPIC -O2 -o out/libFFsource.so stubs/FFsource/FFsource.c -lpthread -lX11
  *
  * The exports are the 74 DllImports of src/Core/FFsource.cs. As Mono marshals
  * them: a string is UTF-16 (const uint16_t *) and may be NULL, a C# bool
@@ -37,6 +38,9 @@
 #include <sys/types.h>
 #include <time.h>
 #include <unistd.h>
+#include <X11/Xatom.h>
+#include <X11/Xlib.h>
+#include <X11/Xutil.h>
 
 #define EXPORT __attribute__((visibility("default")))
 
@@ -53,6 +57,7 @@
 #define LIST_CAPACITY 2048           /* device, adapter and endpoint lists */
 #define RESOLUTION_CAPACITY (12 * 1024)
 #define PINS_CAPACITY 1024
+#define WINDOW_TEXT_CAPACITY 1024    /* the window picker's name and process */
 
 #define DEFAULT_CANVAS_W 1280        /* used until RendererStart gives the size */
 #define DEFAULT_CANVAS_H 720
@@ -1385,17 +1390,98 @@ EXPORT int GetHoveredLayer(void)
     return mouse.inside ? topmost_at(mouse.x, mouse.y) : -1;
 }
 
-/* The window picker needs the desktop's windows, which this stand-in does not know. */
+/* The top-level window (a child of the root) that holds window w, or None. */
+static Window top_level(Display *display, Window w)
+{
+    Window root, parent, *children;
+    unsigned int count;
+
+    while (w != None && XQueryTree(display, w, &root, &parent, &children, &count)) {
+        if (children)
+            XFree(children);
+        if (parent == root)
+            return w;
+        w = parent;
+    }
+    return None;
+}
+
+/* The program of window w: the comm of its _NET_WM_PID, else the res_name of its WM_CLASS. */
+static void window_program(Display *display, Window w, char *program, size_t size)
+{
+    Atom type;
+    int format;
+    unsigned long items, remaining;
+    unsigned char *data = NULL;
+    XClassHint hint;
+    char path[64];
+    FILE *f;
+
+    program[0] = '\0';
+    if (XGetWindowProperty(display, w, XInternAtom(display, "_NET_WM_PID", False), 0, 1, False, XA_CARDINAL,
+                           &type, &format, &items, &remaining, &data) == Success && data && items == 1) {
+        snprintf(path, sizeof path, "/proc/%lu/comm", *(unsigned long *)data);
+        if ((f = fopen(path, "re")) != NULL) {
+            if (fgets(program, (int)size, f))
+                program[strcspn(program, "\n")] = '\0';
+            fclose(f);
+        }
+    }
+    if (data)
+        XFree(data);
+    if (!program[0] && XGetClassHint(display, w, &hint)) {
+        snprintf(program, size, "%s", hint.res_name ? hint.res_name : "");
+        XFree(hint.res_name);
+        XFree(hint.res_class);
+    }
+}
+
+/*
+ * The window picker (RegionSelectForm, mode 1): the topmost viewable top-level X window at
+ * (x, y) other than the picker itself, with its rectangle, its title (WM_NAME) and its
+ * program. Without a window manager there are no frames, so the full window and the client
+ * area are the same; the class is left empty.
+ */
 EXPORT uint8_t GetWindowRectFromPoint(void *ignoreHandle, int fullwindow, int x, int y, int *left, int *top,
                                       int *right, int *bottom, uint16_t *name, uint16_t *processname,
                                       uint16_t *classname)
 {
-    (void)ignoreHandle, (void)fullwindow, (void)x, (void)y;
+    Display *display = XOpenDisplay(NULL);
+    Window root, parent, *children = NULL, ignore, found = None;
+    unsigned int count = 0;
+    XWindowAttributes a;
+    char *title = NULL, program[256];
+
+    (void)fullwindow;
     *left = *top = *right = *bottom = 0;
     put_text(name, 1, "");
     put_text(processname, 1, "");
     put_text(classname, 1, "");
-    return 0;
+    if (!display)
+        return 0;
+    ignore = top_level(display, (Window)(uintptr_t)ignoreHandle);
+    if (XQueryTree(display, DefaultRootWindow(display), &root, &parent, &children, &count)) {
+        for (unsigned int i = count; i-- > 0 && found == None;)   /* the top of the stack first */
+            if (children[i] != ignore && XGetWindowAttributes(display, children[i], &a) &&
+                a.map_state == IsViewable && x >= a.x && x < a.x + a.width && y >= a.y && y < a.y + a.height)
+                found = children[i];
+        if (children)
+            XFree(children);
+    }
+    if (found != None) {
+        *left = a.x;
+        *top = a.y;
+        *right = a.x + a.width;
+        *bottom = a.y + a.height;
+        XFetchName(display, found, &title);
+        put_text(name, WINDOW_TEXT_CAPACITY, title ? title : "");
+        window_program(display, found, program, sizeof program);
+        put_text(processname, WINDOW_TEXT_CAPACITY, program);
+        if (title)
+            XFree(title);
+    }
+    XCloseDisplay(display);
+    return found != None;
 }
 
 /* ---------------------------------------------------------------- devices */

@@ -523,7 +523,7 @@ namespace FFsplit.Controls.Layer
                 // The process name is cut at its last dot, so "app.exe" becomes "app", for
                 // comparison with _windowList names.
                 int i = ws.WinProcess.LastIndexOf(".", StringComparison.Ordinal);
-                if (i != 0)
+                if (i > 0)
                     WindowProcess = ws.WinProcess.Substring(0, i);
 
                 WindowName = ws.WinName;

@@ -138,7 +138,7 @@ namespace FFsplit.Forms
                             FontName = "Segoe UI",
                             Wrap = false,
                             FileLocation = s,
-                            ReloadInterval = 5,
+                            ReloadInterval = 5000,
                             TextType = 1
                         };
 

@@ -634,12 +634,10 @@ namespace FFsplit.Core
 				// after the current edit canvas.
 				int insertpos = SelectedEditIndex + 1;
 
-				int canvasindex = Add(Renderer.CanvasCopyBuffer);
+				int canvasindex = Add(Settings.Clone(Renderer.CanvasCopyBuffer));
 
 				RendererLock();
 				FFsource.SetEditCanvas(canvasindex);
-				// The buffer itself is added without cloning, so pasting twice puts the same
-				// Canvas object into SceneList twice.
 				foreach(BaseLayer layer in Renderer.CanvasCopyBuffer.LayerList.AsEnumerable().Reverse())
 				{
 					int addresult = layer.Render(0);
@@ -826,6 +824,7 @@ namespace FFsplit.Core
 				set
 				{
 					LayerList[SelectedIndex] = value;
+					Trigger.Event(LayerListChanged);
 				}
 			}
 
@@ -970,6 +969,7 @@ namespace FFsplit.Core
 				if(state == 1)
 				{
 					FFsource.SetLayerOptions(index, layer.X, layer.Y, layer.Width, layer.Height, layer.LayerAspectRatio, layer.Visible, layer.Locked, layer.Alpha);
+					GetLayerData(index);
 				}
 
 				return state;
@@ -989,7 +989,7 @@ namespace FFsplit.Core
 
 			public static void Paste()
 			{
-				Render(Add(LayerCopyBuffer));
+				Render(Add(Settings.Clone(LayerCopyBuffer)));
 				// The pasted layer arrives at the top and is moved to just below the current
 				// selection without changing the selection.
 				Sort.ToIndex(0, SelectedIndex + 1, false);
@@ -1000,9 +1000,9 @@ namespace FFsplit.Core
 			{
 				int editstore = Scene.SelectedEditIndex;
 				BaseLayer source = Scene.SceneList[sourcecanvas].LayerList[sourcelayer];
-				Select(destinationcanvas);
-				Render(Add(source));
-				Select(editstore);
+				Scene.SelectEdit(destinationcanvas);
+				Render(Add(Settings.Clone(source)));
+				Scene.SelectEdit(editstore);
                 Trigger.Event(LayerListChanged);
 			}
 

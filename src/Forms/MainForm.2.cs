@@ -138,7 +138,7 @@ namespace FFsplit.Forms
                             FontName = "Segoe UI",
                             Wrap = false,
                             FileLocation = s,
-                            ReloadInterval = 5,
+                            ReloadInterval = 5000,
                             TextType = 1
                         };
 
@@ -412,6 +412,7 @@ namespace FFsplit.Forms
                     // Any failure while reading or loading is logged and reported, and the current
                     // presentation is left as it was.
                     Renderer.LoadPresentation((Presentation)sr.Deserialize(reader));
+                    Settings.Current.PresentationList[0] = Renderer.Presentation;
                     Renderer.Restart();
                 }
                 catch (Exception ex)

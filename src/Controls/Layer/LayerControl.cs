@@ -162,11 +162,11 @@ namespace FFsplit.Controls.Layer
                 var il = _layer as LayerImage;
                 if (il != null)
                 {
+                    // Type 2 is a remote source, picked here from the "http" prefix; 1 is a local
+                    // file. It is set first, because choosing the type clears the location box.
+                    layerImage.Type = il.FileLocation.StartsWith("http") ? 2 : 1;
                     layerImage.FileLocation = il.FileLocation;
                     layerImage.IgnoreAlpha = il.IgnoreAlpha;
-                    // Type 2 is a remote source, picked here from the "http" prefix; 1 is a local
-                    // file.
-                    layerImage.Type = il.FileLocation.StartsWith("http") ? 2 : 1;
                     if (il.ReloadInterval != 0)
                     {
                         layerImage.UpdateInterval = il.ReloadInterval / 1000;
@@ -250,7 +250,7 @@ namespace FFsplit.Controls.Layer
                     {
                         layerTextNP.ScrollEnabled = true;
                         layerTextNP.ScrollSpeed = npl.ScrollSpeedX + npl.ScrollSpeedY;
-                        layerTextNP.ScrollDirection = npl.ScrollSpeedY == 0d;
+                        layerTextNP.ScrollDirection = npl.ScrollSpeedY != 0d;
                         layerTextNP.HoldTime = npl.ScrollHoldTime;
                         layerTextNP.BackForth = npl.ScrollBackAndForth;
                     }
@@ -293,8 +293,6 @@ namespace FFsplit.Controls.Layer
                             RemoteFileFetcher.Remove(ml.FileLocation);
                     }
                 }
-                // _layerAlreadyAdded is cleared when an edit fails, so the snapshot is rendered
-                // again instead of edited in place.
                 if (_layerAlreadyAdded)
                     _oldLayer.Edit(_layerIndex);
                 else
@@ -326,6 +324,7 @@ namespace FFsplit.Controls.Layer
 
                 Renderer.Layer.DeleteAt(0);
                 MainForm.AddLayer = null;
+                MainForm.LayerAdded = false;
                 _layerAlreadyAdded = false;
                 LayerChanged?.Invoke(this, new EventArgs());
             }
@@ -545,10 +544,6 @@ namespace FFsplit.Controls.Layer
             else
             {
                 ret = _layer.Edit(_layerIndex);
-                // A failed edit is handled like a layer that is not yet shown, so the next
-                // successful update renders it rather than editing it.
-                if (ret <= 0)
-                    _layerAlreadyAdded = false;
             }
 
             if (ret > 0)

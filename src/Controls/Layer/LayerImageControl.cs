@@ -138,6 +138,7 @@ namespace FFsplit.Controls.Layer
         {
             _parent = parent;
             parent.LayerName = "Image Layer";
+            _parent.AddLayerButton.Enabled = false;
         }
 
         private void browseButton_Click(object sender, EventArgs e)
@@ -203,7 +204,7 @@ namespace FFsplit.Controls.Layer
                 if (_remoteUrlLast != null)
                     RemoteFileFetcher.Remove(_remoteUrlLast);
 
-                RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(sourceTextBox.Text, UpdateInterval);
+                RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(sourceTextBox.Text, UpdateInterval * 1000);
                 _remoteUrlLast = sourceTextBox.Text;
 
                 if (RemoteSourceInLocal != null)
@@ -230,7 +231,7 @@ namespace FFsplit.Controls.Layer
                 if (_remoteUrlLast != null)
                     RemoteFileFetcher.Remove(_remoteUrlLast);
 
-                RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(sourceTextBox.Text, UpdateInterval);
+                RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(sourceTextBox.Text, UpdateInterval * 1000);
                 _remoteUrlLast = sourceTextBox.Text;
 
                 if (RemoteSourceInLocal != null)
@@ -280,7 +281,7 @@ namespace FFsplit.Controls.Layer
                 {
                     if (_remoteUrlLast != null)
                         RemoteFileFetcher.Remove(_remoteUrlLast);
-                    RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(sourceTextBox.Text, UpdateInterval);
+                    RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(sourceTextBox.Text, UpdateInterval * 1000);
                     _remoteUrlLast = sourceTextBox.Text;
                 }
             }
@@ -304,7 +305,7 @@ namespace FFsplit.Controls.Layer
                 if (_remoteUrlLast != null)
                     RemoteFileFetcher.Remove(_remoteUrlLast);
 
-                RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(sourceTextBox.Text, UpdateInterval);
+                RemoteSourceInLocal = RemoteFileFetcher.RemoteFileLoad(sourceTextBox.Text, UpdateInterval * 1000);
                 _remoteUrlLast = sourceTextBox.Text;
 
                 if (RemoteSourceInLocal != null)

@@ -125,6 +125,7 @@ namespace FFsplit.Tests
             dialog.AddLayerButton.PerformClick();
             Assert.Equal("Text Layer: \"Hello\"", Field<ListBoxExtended>(_form, "LayerListBox").Items[0].ToString());
             Assert.Equal(new[] { 24, 48 }, new[] { XW(0)[1], XW(1)[1] });
+            Assert.Equal(2, Layer.Count);
 
             dialog = Dialog("Text");
             Field<LayerTextControl>(dialog, "layerText").UserText = "Bye";

@@ -18,8 +18,14 @@ mcs -nologo -out:out/standin/servers.exe -r:System.Web -r:System.IO.Compression 
 
 case "$1" in
 test)
-    XDG_CONFIG_HOME=$(mktemp -d) xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-        out/FFsplit.Tests.dll -noshadow
+    run_tests() {
+        XDG_CONFIG_HOME=$(mktemp -d) xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+            out/FFsplit.Tests.dll -noshadow "$@"
+    }
+    # The session tests run real sessions in a process of their own, apart from the static
+    # window and renderer state that the other tests leave behind.
+    run_tests -noclass FFsplit.Tests.SessionTests
+    run_tests -class FFsplit.Tests.SessionTests
     ;;
 run)
     shift

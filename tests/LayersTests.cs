@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -190,6 +191,19 @@ namespace FFsplit.Tests
         }
 
         [Fact]
+        public void EditedTextTypedIntoTheBoxIsSavedOnApply()
+        {
+            Open(Text("Hello"));
+            var dialog = Dialog(edit: 0);
+            // Clicked and typed as a person would (xdotool on the test display).
+            var point = Field<RichTextBox>(Field<LayerTextControl>(dialog, "layerText"), "textField").PointToScreen(new Point(50, 20));
+            var typing = Process.Start("xdotool", "mousemove " + point.X + " " + point.Y + " click 1 sleep 0.5 key End type \" EDITED\"");
+            for (var i = 0; i < 40 && !typing.HasExited || i < 5; i++) { Application.DoEvents(); Thread.Sleep(50); }
+            dialog.AddLayerButton.PerformClick();
+            Assert.Contains("Text=\"Hello EDITED\"", File.ReadAllText(Settings.WorkLocation + "settings.xml"));
+        }
+
+        [Fact]
         public void QuickAndDroppedLayersGetTheRenderersSize()
         {
             var files = new[] { Path.Combine(Dir, "a.png"), Path.Combine(Dir, "a.txt") };
@@ -212,6 +226,7 @@ namespace FFsplit.Tests
             Assert.Equal(new[] { 12, 320, 84 }, Layer.LayerList.Take(3).Select(layer => layer.Width));
             Assert.Equal(5, NativeCount());
             Assert.Equal(5000, ((LayerText)Layer.LayerList[0]).ReloadInterval);
+            Assert.Equal(1, ((LayerImage)Layer.LayerList[1]).ImageType);
         }
 
         [Fact]
@@ -242,16 +257,15 @@ namespace FFsplit.Tests
             Layer.Copy();
             Layer.Paste();
             Layer.Paste();
-            Layer.DuplicateLayer();
-            Layer.Select(4);
+            Layer.Select(3);
             Layer.Sort.Top();
-            Assert.Equal(new[] { "Two", "First", "First", "First", "First" }, Layer.LayerList.Select(l => l.LayerName));
-            Assert.Equal(5, Layer.LayerList.Distinct().Count());
+            Assert.Equal(new[] { "Two", "First", "First", "First" }, Layer.LayerList.Select(l => l.LayerName));
+            Assert.Equal(4, Layer.LayerList.Distinct().Count());
 
             Answer(f => { Field<CheckBox>(f, "_dontAskCheckBox").Checked = true; f.AcceptButton.PerformClick(); });
             Call(form, "DeleteSelectedLayer");
             Layer.Cut();
-            Assert.Equal(3, NativeCount());
+            Assert.Equal(2, NativeCount());
             Assert.False(Settings.Current.Main.ShowDeleteLayerDialogs);
         }
 
@@ -316,6 +330,13 @@ namespace FFsplit.Tests
             Assert.Equal(new[] { "Canvas 1" }, GetSceneNames);
             Assert.Equal(1, NativeCount());
             Assert.Same(Renderer.Presentation, Settings.Current.PresentationList[0]);
+
+            // Duplicate to All Canvases puts one copy into each other canvas.
+            Scene.New();
+            Scene.SelectEdit(0);
+            Layer.Select(0);
+            On(form, "duplicateLayer_Click");
+            Assert.Equal(new[] { 1, 1 }, Scene.SceneList.Select(canvas => canvas.LayerList.Count));
         }
     }
 }

@@ -1008,7 +1008,11 @@ namespace FFsplit.Core
 
 			public static void DuplicateLayer()
 			{
-				DuplicateLayer(Scene.SelectedEditIndex, SelectedIndex, Scene.SelectedEditIndex);
+				int sourcecanvas = Scene.SelectedEditIndex, sourcelayer = SelectedIndex;
+				for(int i = 0; i < Scene.Count; i++)
+				{
+					if(i != sourcecanvas) DuplicateLayer(sourcecanvas, sourcelayer, i);
+				}
 			}
 
 			public static new string ToString()

@@ -118,7 +118,8 @@ namespace FFsplit.Forms
                             LayerName = "Dropped Image File",
                             Visible = true,
                             Locked = false,
-                            FileLocation = s
+                            FileLocation = s,
+                            ImageType = 1
                         };
 
                         Renderer.Layer.Add(layer_i);

@@ -97,6 +97,9 @@ namespace FFsplit.Controls.Layer
                 layerTypeComboBox.Enabled = false;
                 Text = $"Edit Layer: ";
                 LayerNameBox.Text = _layer.LayerName;
+                // As for a new layer the dialog takes the focus; under Mono a click into an
+                // unfocused dialog does not reach the text boxes.
+                LayerNameBox.Focus();
                 Console.WriteLine($"break!");
                 _layerNameSetByUser = true;
                 _layerAlreadyAdded = true;
@@ -303,9 +306,9 @@ namespace FFsplit.Controls.Layer
             // revert layer back by removing it if MainForm.AddLayer does not equal null
             else if (MainForm.LayerEdit == false & _layerAlreadyAdded & MainForm.AddLayer != null)
             {
-                // _oldLayer is always null in new-layer mode after load, so these branches do not
-                // run there and only the layer itself is deleted.
-                if (_oldLayer != null && _oldLayer.GetType() == typeof(LayerText))
+                // A remote text or image source of the cancelled layer is dropped from the
+                // fetcher before the layer itself is deleted.
+                if (MainForm.AddLayer.GetType() == typeof(LayerText))
                 {
                     if (MainForm.AddLayer is LayerText ml)
                     {
@@ -313,7 +316,7 @@ namespace FFsplit.Controls.Layer
                             RemoteFileFetcher.Remove(ml.FileLocation);
                     }
                 }
-                else if (_oldLayer != null && _oldLayer.GetType() == typeof(LayerImage))
+                else if (MainForm.AddLayer.GetType() == typeof(LayerImage))
                 {
                     if (MainForm.AddLayer is LayerImage ml)
                     {

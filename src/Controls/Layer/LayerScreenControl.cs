@@ -215,7 +215,9 @@ namespace FFsplit.Controls.Layer
                 if (windowRadioButton.Checked && windowComboBox.SelectedIndex == -1)
                     return;
 
-                // Region
+                // Region: the name follows the boxes as it does the picker.
+                if (regionRadioButton.Checked)
+                    SetCaptureType(2);
                 if (regionRadioButton.Checked && CaptureWidth * CaptureHeight == 0)
                 {
                     _parent.AddLayerButton.Enabled = false;

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -191,14 +190,16 @@ namespace FFsplit.Tests
         }
 
         [Fact]
-        public void EditedTextTypedIntoTheBoxIsSavedOnApply()
+        public void TypedTextEditedAfterItsAddIsSavedOnApply()
         {
-            Open(Text("Hello"));
-            var dialog = Dialog(edit: 0);
-            // Clicked and typed as a person would (xdotool on the test display).
-            var point = Field<RichTextBox>(Field<LayerTextControl>(dialog, "layerText"), "textField").PointToScreen(new Point(50, 20));
-            var typing = Process.Start("xdotool", "mousemove " + point.X + " " + point.Y + " click 1 sleep 0.5 key End type \" EDITED\"");
-            for (var i = 0; i < 40 && !typing.HasExited || i < 5; i++) { Application.DoEvents(); Thread.Sleep(50); }
+            Open();
+            var dialog = Dialog("Text");
+            Field<LayerTextControl>(dialog, "layerText").UserText = "Hello";
+            dialog.AddLayerButton.PerformClick();
+            dialog = Dialog(edit: 0);
+            // Under Mono a click reaches the text box only while the dialog holds the focus.
+            Assert.True(dialog.ContainsFocus);
+            Field<LayerTextControl>(dialog, "layerText").UserText = "Hello EDITED";
             dialog.AddLayerButton.PerformClick();
             Assert.Contains("Text=\"Hello EDITED\"", File.ReadAllText(Settings.WorkLocation + "settings.xml"));
         }

@@ -145,7 +145,7 @@ namespace FFsplit.Tests
                 format.SelectedItem = "MKV";
                 profiles.SelectedIndex = 0;
                 Assert.Equal("FLV", format.Text);
-                Field<ComboBox>(output, "OutputTypeComboBox").SelectedItem = "Vaughnlive.tv";
+                Field<ComboBox>(output, "OutputTypeComboBox").SelectedItem = "VaughnLive.tv";
                 Ok(form);
             }), settings =>
             {
@@ -153,7 +153,8 @@ namespace FFsplit.Tests
                 settings.ServiceProfileList.Add(Settings.DefaultOutputProfile());
             });
 
-            Saved("Service", 0, "Service=Vaughnlive.tv|Server=Vaughn Live");
+            Saved("Service", 0, "Service=VaughnLive.tv|Server=Vaughn Live");
+            Assert.Equal("rtmp://live.vaughnlive.tv:443/live/", typeof(Settings).Assembly.GetType("FFsplit.Core.StreamService").GetMethod("BuildUrl").Invoke(null, new object[] { Settings.Current.ServiceProfileList[0] }));
             Saved("Service", 1, "ProfileName=New Output Profile|FileFormat=MKV");
         }
 

@@ -50,10 +50,10 @@ namespace FFsplit.Tests
             Settings.SaveSettings();
         }
 
-        // A free port up to 32767: TcpRelay reads ports as Int16.
+        // A free port above 32767.
         private static int FreePort()
         {
-            var port = 21000;
+            var port = 40000;
             while (IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Any(listener => listener.Port == port)) port++;
             return port;
         }

@@ -39,9 +39,8 @@ namespace FFsplit.Core
                 _address = url.Substring(7, url.Length - 7).Substring(0,
                     url.Substring(7, url.Length - 7).IndexOf(":"));
 
-                // The port goes through Convert.ToInt16, so values above 32767 throw an
-                // OverflowException.
-                _port = Convert.ToInt16(url.Substring(7, url.Length - 7)
+                // A port is 0-65535.
+                _port = Convert.ToUInt16(url.Substring(7, url.Length - 7)
                     .Substring(url.Substring(7, url.Length - 7).IndexOf(":") + 1,
                         url.Substring(7, url.Length - 7).IndexOf("/") -
                         url.Substring(7, url.Length - 7).IndexOf(":") - 1));

@@ -406,6 +406,7 @@ namespace FFsplit.Forms
 							Settings.Current.Capture.AudioMute = !Settings.Current.Capture.AudioMute;
 							SetOutVolume();
 							muteOutButton.Checked = Settings.Current.Capture.AudioMute;
+							muteOutButton.Text = muteOutButton.Checked ? "Unmute" : "Mute";
 							break;
 						case 3:
 							// Toggle Mic State
@@ -413,6 +414,7 @@ namespace FFsplit.Forms
 							Settings.Current.Capture.MicMute = !Settings.Current.Capture.MicMute;
 							SetMicVolume();
 							muteMicButton.Checked = Settings.Current.Capture.MicMute;
+							muteMicButton.Text = muteMicButton.Checked ? "Unmute" : "Mute";
 							break;
 						case 4:
 							// Mute/Unmute both Playback and Microphone
@@ -425,6 +427,8 @@ namespace FFsplit.Forms
 							Settings.Current.Capture.MicMute = !Settings.Current.Capture.MicMute;
 							muteMicButton.Checked = Settings.Current.Capture.MicMute;
 							muteOutButton.Checked = Settings.Current.Capture.AudioMute;
+							muteMicButton.Text = muteMicButton.Checked ? "Unmute" : "Mute";
+							muteOutButton.Text = muteOutButton.Checked ? "Unmute" : "Mute";
 							SetOutVolume();
 							SetMicVolume();
 

@@ -648,6 +648,7 @@ namespace FFsplit.Forms
             MicVolumeControl.Value = Settings.Current.Capture.MicLevel;
 
             muteOutButton.Checked = (Settings.Current.Capture.AudioMute);
+            muteOutButton.Text = Settings.Current.Capture.AudioMute ? "Unmute" : "Mute";
             muteMicButton.Checked = (Settings.Current.Capture.MicMute);
 
             // With push-to-talk on, the button shows the talk state rather than the mute state.

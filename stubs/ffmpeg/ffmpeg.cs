@@ -10,6 +10,7 @@
 //                                  which lavfi refuses) are dropped, other input options such as
 //                                  -ss and -itsoffset stay
 //   libvo_aacenc               ->  aac
+//   pan=2|... (force mono)     ->  pan=stereo|... (Debian's ffmpeg reads no layout "2")
 //   ...midpipeIN / midpipeOUT  ->  /tmp/FFsource/midpipeIN, /tmp/FFsource/midpipeOUT (the FIFOs of
 //                                  the FFsource stand-in)
 //   paths with backslashes     ->  the same with slashes (not URLs, filter graphs or metadata)
@@ -150,6 +151,8 @@ namespace FFsplit.StandIn
                 return PipeFolder + "/midpipeOUT";
             if (arg == "libvo_aacenc")
                 return "aac";
+            if (arg.Contains("pan=2|"))
+                return arg.Replace("pan=2|", "pan=stereo|");
             if (arg.Contains("\\") && !arg.Contains("://") && Array.IndexOf(ExpressionOptions, previous) < 0)
                 return arg.Replace('\\', '/');
             return arg;

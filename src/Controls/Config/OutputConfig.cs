@@ -1743,7 +1743,7 @@ namespace FFsplit.Controls.Config {
             hashdPage.Name = "hashdPage";
             hashdPage.Size = new Size(580, 278);
             hashdPage.TabIndex = 5;
-            hashdPage.Text = "Hashd";
+            hashdPage.Text = "Hashd.tv";
             hashdPage.UseVisualStyleBackColor = true;
             // HashdChannelNameLabel
             HashdChannelNameLabel.Location = new Point(12, 84);
@@ -1753,7 +1753,7 @@ namespace FFsplit.Controls.Config {
             HashdChannelNameLabel.Text = "Channel Name:";
             HashdChannelNameLabel.TextAlign = ContentAlignment.MiddleRight;
             // HashdChannelNameTextBox
-            HashdChannelNameTextBox.Location = new Point(120, 54);
+            HashdChannelNameTextBox.Location = new Point(120, 84);
             HashdChannelNameTextBox.Name = "HashdChannelNameTextBox";
             HashdChannelNameTextBox.Size = new Size(334, 20);
             HashdChannelNameTextBox.TabIndex = 1;
@@ -1775,7 +1775,7 @@ namespace FFsplit.Controls.Config {
             HashdStreamKeyLabel.Text = "Stream Key:";
             HashdStreamKeyLabel.TextAlign = ContentAlignment.MiddleRight;
             // HashdStreamKeyTextBox
-            HashdStreamKeyTextBox.Location = new Point(120, 84);
+            HashdStreamKeyTextBox.Location = new Point(120, 54);
             HashdStreamKeyTextBox.Name = "HashdStreamKeyTextBox";
             HashdStreamKeyTextBox.Size = new Size(334, 20);
             HashdStreamKeyTextBox.TabIndex = 2;
@@ -1804,7 +1804,7 @@ namespace FFsplit.Controls.Config {
             vaughnPage.Name = "vaughnPage";
             vaughnPage.Size = new Size(580, 278);
             vaughnPage.TabIndex = 6;
-            vaughnPage.Text = "Vaughnlive.tv";
+            vaughnPage.Text = "VaughnLive.tv";
             vaughnPage.UseVisualStyleBackColor = true;
             // VaughnliveHideStreamKeyCheckBox
             VaughnliveHideStreamKeyCheckBox.CheckAlign = ContentAlignment.TopLeft;

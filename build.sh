@@ -3,6 +3,7 @@
 #   ./build.sh           build
 #   ./build.sh test      build, then run the tests (under Xvfb, with a settings folder of their own)
 #   ./build.sh run ARGS  build, put the ffmpeg stand-in where a downloaded ffmpeg would be, start FFsplit
+#                        from out/, laid out as an installed FFsplit
 set -e
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
@@ -15,6 +16,9 @@ gcc -shared -fPIC -O2 -o out/libkernel32.so stubs/kernel32/kernel32.c
 mkdir -p out/standin
 mcs -nologo -out:out/standin/ffmpeg.exe stubs/ffmpeg/ffmpeg.cs
 mcs -nologo -out:out/standin/servers.exe -r:System.Web -r:System.IO.Compression stubs/servers/servers.cs
+# An installed FFsplit has its DirectShow filters in Filters\ beside it (the updater removes them);
+# there are none here.
+mkdir -p out/Filters
 
 case "$1" in
 test)
@@ -33,6 +37,7 @@ run)
     work="${XDG_CONFIG_HOME:-$HOME/.config}/FFsplit"
     mkdir -p "$work/ffmpeg/bin"
     cp out/standin/ffmpeg.exe "$work/ffmpeg/bin/ffmpeg.exe"
-    if [ -n "$DISPLAY" ]; then mono out/FFsplit.exe "$@"; else xvfb-run -a mono out/FFsplit.exe "$@"; fi
+    cd out
+    if [ -n "$DISPLAY" ]; then mono FFsplit.exe "$@"; else xvfb-run -a mono FFsplit.exe "$@"; fi
     ;;
 esac

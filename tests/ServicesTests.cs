@@ -9,6 +9,8 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using FFsplit.Core;
@@ -172,6 +174,79 @@ namespace FFsplit.Tests
             }
 
             Assert.Equal("Error:", CallStatic("FFsplit.API.Pastebin", "Upload", "log"));
+        }
+
+        [Fact]
+        public void TheDebugLogKeepsTheLinesOfTheLogFile()
+        {
+            var logFile = Global.LogFile;
+            var file = Path.Combine(Path.GetTempPath(), "ffsplit-debug.log");
+            File.WriteAllText(file, "line one\nline two\n");
+            try
+            {
+                Global.LogFile = file;
+                Settings.StartPressed = true;
+                Assert.Equal("line one\nline two\n", Log.CreateDebugLog());
+            }
+            finally
+            {
+                Global.LogFile = logFile;
+            }
+        }
+
+        [Fact]
+        public void WithoutFFmpegUpdatesTheStartCheckAsksNoFFmpegSiteAndShowsNoFFmpegDialog()
+        {
+            // A site that counts what it is asked and offers a newer ffmpeg.
+            var asked = new List<string>();
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var root = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
+            listener.Stop();
+            var site = new HttpListener();
+            site.Prefixes.Add(root);
+            site.Start();
+            ThreadPool.QueueUserWorkItem(state =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        var context = site.GetContext();
+                        lock (asked) asked.Add(context.Request.Url.AbsolutePath);
+                        context.Response.Close(Encoding.ASCII.GetBytes(context.Request.Url.AbsolutePath == "/downloads/version" ? "1.0.0.0 stable" : "N-99999"), false);
+                    }
+                }
+                catch (Exception) { }
+            });
+            PointAt(root);
+            MainFormTests.SaveQuietSettings(null).Main.CheckUpdateOnStartup = true;
+            Settings.DisableFFmpegUpdates = true;
+            var shown = new List<Form>();
+            var closer = new System.Windows.Forms.Timer { Interval = 100, Enabled = true };
+            closer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList().ForEach(form => { shown.Add(form); form.Close(); });
+            // Off the test thread and with no UI context to come back to, as in CheckForUpdates.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            var main = new MainForm();
+            try
+            {
+                Task.Run(() => typeof(MainForm).GetMethod("BackgroundUpdater", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, null)).Wait();
+                var watch = Stopwatch.StartNew();
+                while (MainFormTests.Field<string>(main, "_backgroundUpdaterStatus") != "" && watch.Elapsed.TotalSeconds < 20)
+                    Application.DoEvents();
+                Assert.Equal("", MainFormTests.Field<string>(main, "_backgroundUpdaterStatus"));
+                Assert.Contains("/downloads/version", asked);
+                Assert.DoesNotContain(asked, path => path.Contains("ffmpeg"));
+                Assert.Empty(shown);
+            }
+            finally
+            {
+                WindowsFormsSynchronizationContext.AutoInstall = true;
+                Settings.DisableFFmpegUpdates = false;
+                closer.Dispose();
+                main.Dispose();
+                site.Stop();
+            }
         }
 
         /// <summary>

@@ -276,7 +276,7 @@ namespace FFsplit.Core
                     using (var sr = new System.IO.StreamReader(fs))
                     {
                         string[] logEntireList = sr.ReadToEnd().Split('\n');
-                        debugLog = logEntireList.Aggregate(debugLog, (current, foo) => current + foo);
+                        debugLog = string.Join("\n", logEntireList);
                     }
                     fin = debugLog;
                 }

@@ -27,18 +27,21 @@ namespace FFsplit.Forms
 				return;
 
 			var updateForm = new UpdateForm();
-			var ffmpegForm = new FFmpegForm();
+			FFmpegForm ffmpegForm = null;
 
 			_backgroundUpdaterStatus = "[Checking for updates] ";
 
 			await updateForm.CheckForUpdate();
+			var ffmpegUpdateAvailable = false;
 			if (!Core.Settings.DisableFFmpegUpdates)
 			{
 				_backgroundUpdaterStatus = "[Checking for FFmpeg updates] ";
-				await ffmpegForm.CheckForUpdate();
+				// The form checks for an update as it is made, so it is made only here.
+				ffmpegForm = new FFmpegForm();
+				ffmpegUpdateAvailable = await ffmpegForm.CheckForUpdate();
 			}
 
-			if (updateForm.UpdateAvailable || ffmpegForm.UpdateAvailable)
+			if (updateForm.UpdateAvailable || ffmpegUpdateAvailable)
 				_backgroundUpdaterStatus = "[Updates available!] ";
 			
 			// Polls once a second; the update form appears only after the session ends.
@@ -55,7 +58,7 @@ namespace FFsplit.Forms
 			while (updateForm.Visible && !updateForm.IsDisposed)
 				await Task.Delay(1000);
 			
-			if (ffmpegForm.UpdateAvailable)
+			if (ffmpegUpdateAvailable)
 			{
 				ffmpegForm.ShowDialog(Core.Global.Main);
 			}

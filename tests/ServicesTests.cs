@@ -32,10 +32,7 @@ namespace FFsplit.Tests
 
             public StandIn(params string[] args)
             {
-                var listener = new TcpListener(IPAddress.Loopback, 0);
-                listener.Start();
-                Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-                listener.Stop();
+                Port = FreePort();
                 var exe = Path.Combine(Path.GetDirectoryName(typeof(ServicesTests).Assembly.Location), "standin", "servers.exe");
                 _process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + Port + " " + string.Join(" ", args))
                 {
@@ -52,6 +49,15 @@ namespace FFsplit.Tests
                 _process.WaitForExit();
                 _process.Dispose();
             }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         /// <summary>
@@ -199,10 +205,7 @@ namespace FFsplit.Tests
         {
             // A site that counts what it is asked and offers a newer ffmpeg.
             var asked = new List<string>();
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var root = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
-            listener.Stop();
+            var root = "http://127.0.0.1:" + FreePort() + "/";
             var site = new HttpListener();
             site.Prefixes.Add(root);
             site.Start();

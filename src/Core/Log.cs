@@ -275,8 +275,7 @@ namespace FFsplit.Core
                     using (var fs = System.IO.File.Open(Global.LogFile, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     using (var sr = new System.IO.StreamReader(fs))
                     {
-                        string[] logEntireList = sr.ReadToEnd().Split('\n');
-                        debugLog = string.Join("\n", logEntireList);
+                        debugLog = sr.ReadToEnd();
                     }
                     fin = debugLog;
                 }

@@ -308,22 +308,10 @@ namespace FFsplit.Controls.Layer
             {
                 // A remote text or image source of the cancelled layer is dropped from the
                 // fetcher before the layer itself is deleted.
-                if (MainForm.AddLayer.GetType() == typeof(LayerText))
-                {
-                    if (MainForm.AddLayer is LayerText ml)
-                    {
-                        if (ml.TextType == 2)
-                            RemoteFileFetcher.Remove(ml.FileLocation);
-                    }
-                }
-                else if (MainForm.AddLayer.GetType() == typeof(LayerImage))
-                {
-                    if (MainForm.AddLayer is LayerImage ml)
-                    {
-                        if (ml.ImageType == 2)
-                            RemoteFileFetcher.Remove(ml.FileLocation);
-                    }
-                }
+                if (MainForm.AddLayer is LayerText ml && ml.TextType == 2)
+                    RemoteFileFetcher.Remove(ml.FileLocation);
+                else if (MainForm.AddLayer is LayerImage mi && mi.ImageType == 2)
+                    RemoteFileFetcher.Remove(mi.FileLocation);
 
                 Renderer.Layer.DeleteAt(0);
                 MainForm.AddLayer = null;

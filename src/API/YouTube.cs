@@ -369,7 +369,7 @@ namespace FFsplit.API
                     {
                         writer.Write(uploadString);
                     }
-                    var response = (HttpWebResponse)request.GetResponse();
+                    using (var response = (HttpWebResponse)request.GetResponse())
                     // Only 200 counts as success. Any other status, or any exception, returns
                     // false.
                     return response.StatusCode == HttpStatusCode.OK;
@@ -437,9 +437,11 @@ namespace FFsplit.API
                 {
                     var url = "https://www.googleapis.com/youtube/v3/liveBroadcasts/transition?broadcastStatus=" + status + "&id=" + id + "&part=id%2Csnippet%2CcontentDetails%2Cstatus&key=" + Apikey;
                     var request = CreateWebRequest(url, RequestMethod.POST);
-                    var response = (HttpWebResponse)request.GetResponse();
-                    bool success = response.StatusCode == HttpStatusCode.OK;
-                    return success ? true : false;
+                    using (var response = (HttpWebResponse)request.GetResponse())
+                    {
+                        bool success = response.StatusCode == HttpStatusCode.OK;
+                        return success ? true : false;
+                    }
                 }
                 catch
                 {

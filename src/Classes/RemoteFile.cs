@@ -112,16 +112,16 @@ namespace FFsplit.Classes
                                                     bytesRead += count;
                                                 }
                                             } while (count != 0);
+
+                                            // The server's Last-Modified time is kept only after a
+                                            // complete read and is sent back as If-Modified-Since
+                                            // on the next poll.
+                                            _lastModifiedTime = response.LastModified;
                                         }
                                         catch (Exception error)
                                         {
                                             Log.Add("RemoteFile: Error while retrieving data from server", error, Log.Type.Error);
                                         }
-
-
-                                        // Local time is used as the last fetch time and is sent
-                                        // back as If-Modified-Since on the next poll.
-                                        _lastModifiedTime = DateTime.Now;
                                     }
                                 }
                             }

@@ -81,16 +81,6 @@ namespace FFsplit.Classes
 			}
 			
 			EncodeProfile encodeProfile = Settings.GetEncodeProfile();
-			// The relay list is read before this method adds to it, so SessionInfo gets the relays
-			// left from any earlier call.
-			List<string> relayTarget = (from foo in _relayList
-				select foo.Path).ToList();
-
-			Info = new SessionInfo(relayTarget)
-			{
-				TargetFrameRate = Convert.ToInt16(encodeProfile.Framerate),
-				TargetStreamDelay = Settings.Current.Session.Delay
-			};
 
 			FFsource.PipeStart(Convert.ToInt32(encodeProfile.Width), Convert.ToInt32(encodeProfile.Height));
 
@@ -204,7 +194,7 @@ namespace FFsplit.Classes
 			if (micInput != "None") {
 				inOffset += " -f dshow";
 				if (!dualAudioMix && micShift != 0) {
-					inOffset += " -itsoffset " + ((float)-micShift / 1000);
+					inOffset += " -itsoffset " + ((float)micShift / 1000);
 				}
 				inOffset += " -i audio=\"FFsplit Microphone Mixer\"";
 			}
@@ -301,7 +291,7 @@ namespace FFsplit.Classes
 			var pipeIn = "";
 			// -re reads the pipe at native rate, so a stream delay holds data back instead of
 			// letting it flow out at once.
-			if (Info.TargetStreamDelay > 0)
+			if (Settings.Current.Session.Delay > 0)
 			{
 				pipeIn += "-re ";
 			}
@@ -400,6 +390,16 @@ namespace FFsplit.Classes
                 // itself; the flashver value is escaped with \20 for spaces.
                 pipeIn += " \"rtmp://127.0.0.1:" + _relayList.Last().Randomport + _relayList.Last().Path + " flashver=FMLE/3.0\\20(compatible;\\20FMSc\\201.0)\"";
 			}
+			// The relay list is read after this method has added the relays for the active
+			// services.
+			List<string> relayTarget = (from foo in _relayList
+				select foo.Path).ToList();
+
+			Info = new SessionInfo(relayTarget)
+			{
+				TargetFrameRate = Convert.ToInt16(encodeProfile.Framerate),
+				TargetStreamDelay = Settings.Current.Session.Delay
+			};
 			_encoderArgs = inOffset + pipeOut;
 			_streamerArgs = pipeIn;
 			
@@ -521,7 +521,13 @@ namespace FFsplit.Classes
 				{
 					// Writing 'q' to stdin asks FFmpeg to finish and close its output, unlike
 					// Kill, which cuts it off.
-					this._encoder.StandardInput.Write('q');
+					try
+					{
+						this._encoder.StandardInput.Write('q');
+					}
+					catch (IOException)
+					{
+					}
 				}
 				// The streamer keeps running for (delay - 5) seconds after the encoder is told to
 				// quit, so buffered delayed output can still be sent. A Kill during this wait

@@ -96,15 +96,6 @@ namespace FFsplit.Core
 
             var profile = Settings.GetEncodeProfile();
 
-
-            var paths = _relayList.Select(foo => foo.Path).ToList();
-
-            // Save session info
-            Info = new SessionInfo(paths)
-                {
-                    TargetStreamDelay = Settings.Current.Session.Delay
-                };
-
             // Start FFsource
             FFsource.PipeStart(Convert.ToInt32(profile.Width), Convert.ToInt32(profile.Height));
             
@@ -414,7 +405,7 @@ namespace FFsplit.Core
 
             // -re reads the pipe at its native rate, so that a delayed buffer is not flushed all
             // at once.
-            if (Info.TargetStreamDelay > 0)
+            if (Settings.Current.Session.Delay > 0)
                 streamArgs += "-re ";
 
             streamArgs +=
@@ -506,6 +497,13 @@ namespace FFsplit.Core
                     streamArgs += "\"";
                 }
             }
+
+            // Save session info, after the relays for the active services have been added
+            var paths = _relayList.Select(foo => foo.Path).ToList();
+            Info = new SessionInfo(paths)
+                {
+                    TargetStreamDelay = Settings.Current.Session.Delay
+                };
 
             // These arguments are only read by Start, which builds the processes from them after
             // this method returns.
@@ -925,7 +923,14 @@ namespace FFsplit.Core
             public async void Stop()
             {
                 //Try to write q to FFmpeg process (this generally means gracefully shutdown ffmpeg)
-                if (IsValid) _process.StandardInput.Write('q');
+                // The process can exit between the check and the write.
+                try
+                {
+                    if (IsValid) _process.StandardInput.Write('q');
+                }
+                catch (IOException)
+                {
+                }
 
                 //Block for graceful exit of ffmpeg
                 var success = await WaitForExitAsync();

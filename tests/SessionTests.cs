@@ -236,6 +236,22 @@ namespace FFsplit.Tests
         }
 
         [Fact]
+        public void StoppingBeforeTheStreamerStartsClosesTheRelay()
+        {
+            SaveSettings(settings => settings.Session.Delay = 11, Custom("rtmp://127.0.0.1:" + FreePort() + "/live"));
+            Func<int, bool> listening = port => IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Any(listener => listener.Port == port);
+
+            Locked(() => WithMainForm((main, start) =>
+            {
+                Click(main);
+                var relay = Field<List<TcpRelay>>(Field<Session>(main, "_session"), "_relayList")[0];
+                Assert.True(PumpUntil(() => listening(relay.Randomport), 5));
+                Click(main);
+                Assert.True(PumpUntil(() => !listening(relay.Randomport), 5));
+            }));
+        }
+
+        [Fact]
         public void AnUnreachableServerEndsTheSessionWithItsFailure()
         {
             SaveSettings(settings => { }, Custom("rtmp://127.0.0.1:" + FreePort() + "/live"));

@@ -106,7 +106,16 @@ namespace FFsplit.Core
             Log.Add("Waiting for local client...", Log.Type.Default);
             var tcpListener = new TcpListener(IPAddress.Any, Randomport);
             tcpListener.Start();
-            // Blocks until a local client connects; CancelAsync cannot interrupt this wait.
+            // Waits until a local client connects, checking every 500 ms whether CancelAsync was called.
+            while (!tcpListener.Pending())
+            {
+                if (_backgroundRelay.CancellationPending)
+                {
+                    tcpListener.Stop();
+                    return;
+                }
+                Thread.Sleep(500);
+            }
             var localClient = tcpListener.AcceptTcpClient();
 
             Log.Add("Local client connected", Log.Type.Default);

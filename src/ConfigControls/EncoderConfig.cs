@@ -121,7 +121,8 @@ namespace FFsplit.ConfigControls
             // Encoder profiles
             if (_encodeProfileList[selected].Name == null)
                 _encodeProfileList[selected].Name = EncodeProfileBox.SelectedItem.ToString();
-            else EncodeProfileBox.SelectedItem = _encodeProfileList[selected].Name;
+            else if (EncodeProfileBox.SelectedItem?.ToString() != _encodeProfileList[selected].Name)
+                EncodeProfileBox.SelectedItem = _encodeProfileList[selected].Name;
 
             // Default resolution is two thirds of the primary screen; displayHeight takes the
             // screen width and feeds WidthBox, displayWidth takes the height and feeds HeightBox.
@@ -329,7 +330,7 @@ namespace FFsplit.ConfigControls
             int curIndex = EncodeProfileBox.SelectedIndex;
 
             // defining which profile our session is using, and it should be not the one we deleted.
-            var sessionProfile = _encodeProfileList[_sessionSettings.PrimaryEncodeProfile];
+            var sessionProfile = (_sessionSettings == null) ? null : _encodeProfileList[_sessionSettings.PrimaryEncodeProfile];
 
             EncodeProfileBox.Items.RemoveAt(curIndex);
             _encodeProfileList.RemoveAt(curIndex);
@@ -341,11 +342,14 @@ namespace FFsplit.ConfigControls
             // if not cleared, values are added from the previous settings!
 
             // return back to a safe profile
-            _sessionSettings.PrimaryEncodeProfile = _encodeProfileList.IndexOf(sessionProfile);
-            // If the primary profile was the one deleted, the session falls back to the first
-            // profile.
-            if (_sessionSettings.PrimaryEncodeProfile == -1)
-                _sessionSettings.PrimaryEncodeProfile = 0;
+            if (_sessionSettings != null)
+            {
+                _sessionSettings.PrimaryEncodeProfile = _encodeProfileList.IndexOf(sessionProfile);
+                // If the primary profile was the one deleted, the session falls back to the first
+                // profile.
+                if (_sessionSettings.PrimaryEncodeProfile == -1)
+                    _sessionSettings.PrimaryEncodeProfile = 0;
+            }
 
             // The list is never left empty; a fresh profile replaces the last one deleted.
             if (EncodeProfileBox.Items.Count == 0)

@@ -61,7 +61,8 @@ namespace FFsplit.Controls.Config
 			_activeEncodeProfileIndex = selectedIndex;
 			encoderBotPanel.Enabled = true;
 			DeleteEncodeButton.Enabled = true;
-			EncodeProfileBox.SelectedItem = _encodeProfileList[selectedIndex].Name;
+			if(EncodeProfileBox.SelectedItem?.ToString() != _encodeProfileList[selectedIndex].Name)
+				EncodeProfileBox.SelectedItem = _encodeProfileList[selectedIndex].Name;
 			// "VBR" maps to item 0 and any other value to item 1, matching the designer order
 			// Variable then Constant.
 			BitrateModeBox.SelectedIndex = _encodeProfileList[selectedIndex].BitrateMode == "VBR" ? 0 : 1;

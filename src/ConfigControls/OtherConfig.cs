@@ -212,14 +212,14 @@ namespace FFsplit.ConfigControls
         }
 
         /// <summary>
-        /// Each click selects index 0 before listing the profiles. That fires TextChanged and sets
-        /// RecordProfileName to "(Primary)" until the user picks again.
+        /// Each click lists the profiles again and then restores the saved RecordProfileName, so
+        /// the earlier choice is kept until the user picks again.
         /// </summary>
         private void RecordProfileNameBox_Click(object sender, EventArgs e)
         {
+            var profileName = _mainSettings.RecordProfileName;
             RecordProfileNameBox.Items.Clear();
             RecordProfileNameBox.Items.Add("(Primary)");
-            RecordProfileNameBox.SelectedIndex = 0;
             if (_settingClass.ServiceProfileList != null)
             {
                 foreach (var profile in _settingClass.ServiceProfileList)
@@ -227,6 +227,7 @@ namespace FFsplit.ConfigControls
                     RecordProfileNameBox.Items.Add(profile.ProfileName);
                 }
             }
+            RecordProfileNameBox.Text = profileName;
         }
 
         private void RecordProfileNameBox_TextChanged(object sender, EventArgs e)

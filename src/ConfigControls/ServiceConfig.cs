@@ -393,7 +393,7 @@ namespace FFsplit.ConfigControls
         //保存服务器
         private void ServerListBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (_activeServiceProfileIndex < 0) return;
+            if (_activeServiceProfileIndex < 0 || ServerListBox.SelectedIndex < 0) return;
             _serviceProfileList[_activeServiceProfileIndex].Server = _streamServiceList[StreamServiceBox.SelectedIndex].Urls[ServerListBox.SelectedIndex].Name;
             // The URL is rechecked only once a stream key has been entered.
             if (!string.IsNullOrEmpty(StreamKeyBox.Text)) UrlChanged();
@@ -575,8 +575,10 @@ namespace FFsplit.ConfigControls
                         _serviceProfileList[ServiceProfileBox.SelectedIndex].UserName = loggedInAs;
 
                         //Update Selection box
+                        int selectedIndex = ServiceProfileBox.SelectedIndex;
                         ServiceProfileBox.Items.Clear();
                         foreach (var c in _serviceProfileList) ServiceProfileBox.Items.Add(c.ProfileName);
+                        ServiceProfileBox.SelectedIndex = selectedIndex;
                         await Task.Delay(1500);
                     }
                 }
@@ -701,6 +703,7 @@ namespace FFsplit.ConfigControls
                 catch (Exception ex)
                 {
                     Log.Add($"Error in Pingcheck Thread\n{ex}", Log.Type.Error);
+                    continue;
                 }
                 finally
                 {

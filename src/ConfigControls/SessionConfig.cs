@@ -211,13 +211,15 @@ namespace FFsplit.ConfigControls
 
         private void sessionEncoderBox_Click(object sender, EventArgs e)
         {
-            sessionEncoderBox.SelectedIndex = 0;
+            if (sessionEncoderBox.SelectedIndex < 0)
+                sessionEncoderBox.SelectedIndex = 0;
         }
 
         private void sessionEncoderBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Stored before the compliance check, which reads it.
             _sessionSettings.PrimaryEncodeProfile = sessionEncoderBox.SelectedIndex;
+            CalculateBitrate();
             CheckTwitchCompliance();
         }
 

@@ -121,8 +121,10 @@ namespace FFsplit.Controls.Config
                 return;
 
             HotkeyStatusBox.Text = "Press Any Key ...";
-            // The row and column are read again after the await, so the cell selected when the key
-            // arrives is the one that gets rebound.
+            // The row and column are captured before the await, so the cell selected when binding
+            // started is the one that gets rebound.
+            var row = _selectedRow;
+            var column = _selectedColumn;
             var hotkey = await InputListener.GrabKey();
 
             // If no key was captured, the existing binding stays unchanged.
@@ -131,25 +133,25 @@ namespace FFsplit.Controls.Config
 
             // Rows 0 to 5 belong to the fixed hotkey list and later rows to the scene list. This
             // assumes _hotKeyList holds exactly six entries.
-            if (_selectedRow < 6)
+            if (row < 6)
             {
-                if (_selectedColumn == 1)
+                if (column == 1)
                 {
-                    _hotKeyList[_selectedRow].Key = hotkey.Key;
-                    _hotKeyList[_selectedRow].ModKey = hotkey.ModKey;
+                    _hotKeyList[row].Key = hotkey.Key;
+                    _hotKeyList[row].ModKey = hotkey.ModKey;
                 }
                 else
                 {
-                    _hotKeyList[_selectedRow].AltKey = hotkey.Key;
-                    _hotKeyList[_selectedRow].AltModKey = hotkey.ModKey;
+                    _hotKeyList[row].AltKey = hotkey.Key;
+                    _hotKeyList[row].AltModKey = hotkey.ModKey;
                 }
             }
             else
             {
                 // Row 6 maps to scene hotkey 0, so row 8 maps to index 2.
-                var index = _selectedRow - 6;
+                var index = row - 6;
 
-                if (_selectedColumn == 1)
+                if (column == 1)
                 {
                     _canvasHotKeyList[index].Key = hotkey.Key;
                     _canvasHotKeyList[index].ModKey = hotkey.ModKey;

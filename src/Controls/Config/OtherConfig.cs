@@ -193,7 +193,8 @@ namespace FFsplit.Controls.Config {
         }
 
         private void videoAdapterComboBox_SelectedIndexChanged(object sender, EventArgs e) {
-            _settingClass.Capture.VideoAdapter = videoAdapterComboBox.SelectedItem.ToString();
+            if (_settingClass.Capture != null)
+                _settingClass.Capture.VideoAdapter = videoAdapterComboBox.SelectedItem.ToString();
         }
     }
 }

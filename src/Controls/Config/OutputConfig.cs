@@ -142,18 +142,18 @@ namespace FFsplit.Controls.Config {
             TwitchChannelNameTextBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "UserName", false, DataSourceUpdateMode.OnPropertyChanged);
             // Every hide-key checkbox is bound to the single HideStreamKey setting on Main, not to
             // the profile, so it applies to all services.
-            TwitchHideStreamKeyCheckBox.DataBindings.Add("Checked", _settingsClass.Main, "HideStreamKey", false, DataSourceUpdateMode.OnPropertyChanged);
+            if (_settingsClass.Main != null) TwitchHideStreamKeyCheckBox.DataBindings.Add("Checked", _settingsClass.Main, "HideStreamKey", false, DataSourceUpdateMode.OnPropertyChanged);
             // hitbox
             HitboxServerComboBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "Server", false, DataSourceUpdateMode.OnValidation);
             HitboxStreamKeyTextBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "StreamKey", false, DataSourceUpdateMode.OnValidation);
-            HitboxHideStreamKeyCheckBox.DataBindings.Add("Checked", _settingsClass.Main, "HideStreamKey", false, DataSourceUpdateMode.OnPropertyChanged);
+            if (_settingsClass.Main != null) HitboxHideStreamKeyCheckBox.DataBindings.Add("Checked", _settingsClass.Main, "HideStreamKey", false, DataSourceUpdateMode.OnPropertyChanged);
             // youtube
             YoutubeStreamKeyTextBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "StreamKey", false, DataSourceUpdateMode.OnValidation);
-            YoutubeHideStreamKeyCheckBox.DataBindings.Add("Checked", _settingsClass.Main, "HideStreamKey", false, DataSourceUpdateMode.OnPropertyChanged);
+            if (_settingsClass.Main != null) YoutubeHideStreamKeyCheckBox.DataBindings.Add("Checked", _settingsClass.Main, "HideStreamKey", false, DataSourceUpdateMode.OnPropertyChanged);
             // ustream
             UstreamRtmpUrlTextBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "Server", false, DataSourceUpdateMode.OnValidation);
             UstreamStreamKeyTextBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "StreamKey", false, DataSourceUpdateMode.OnValidation);
-            UstreamHideStreamKeyCheckBox.DataBindings.Add("Checked", _settingsClass.Main, "HideStreamKey", false, DataSourceUpdateMode.OnPropertyChanged);
+            if (_settingsClass.Main != null) UstreamHideStreamKeyCheckBox.DataBindings.Add("Checked", _settingsClass.Main, "HideStreamKey", false, DataSourceUpdateMode.OnPropertyChanged);
             // livestream
             LivestreamServerComboBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "Server", false, DataSourceUpdateMode.OnValidation);
             LivestreamUsernameTextBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "UserName", false, DataSourceUpdateMode.OnPropertyChanged);
@@ -167,19 +167,19 @@ namespace FFsplit.Controls.Config {
             HashdServerComboBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "Server", false, DataSourceUpdateMode.OnValidation);
             HashdChannelNameTextBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "UserName", false, DataSourceUpdateMode.OnPropertyChanged);
             HashdStreamKeyTextBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "StreamKey", false, DataSourceUpdateMode.OnValidation);
-            HashdHideStreamKeyCheckBox.DataBindings.Add("Checked", _settingsClass.Main, "HideStreamKey", false, DataSourceUpdateMode.OnPropertyChanged);
+            if (_settingsClass.Main != null) HashdHideStreamKeyCheckBox.DataBindings.Add("Checked", _settingsClass.Main, "HideStreamKey", false, DataSourceUpdateMode.OnPropertyChanged);
             // vaughnlive
             VaughnliveServerComboBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "Server", false, DataSourceUpdateMode.OnPropertyChanged);
             VaughnliveStreamKeyTextBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "StreamKey", false, DataSourceUpdateMode.OnValidation);
-            VaughnliveHideStreamKeyCheckBox.DataBindings.Add("Checked", _settingsClass.Main, "HideStreamKey", false, DataSourceUpdateMode.OnPropertyChanged);
+            if (_settingsClass.Main != null) VaughnliveHideStreamKeyCheckBox.DataBindings.Add("Checked", _settingsClass.Main, "HideStreamKey", false, DataSourceUpdateMode.OnPropertyChanged);
             // instagib
             InstagibServerComboBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "Server", false, DataSourceUpdateMode.OnValidation);
             InstagibStreamKeyTextBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "StreamKey", false, DataSourceUpdateMode.OnValidation);
-            InstagibHideStreamKeyCheckBox.DataBindings.Add("Checked", _settingsClass.Main, "HideStreamKey", false, DataSourceUpdateMode.OnPropertyChanged);
+            if (_settingsClass.Main != null) InstagibHideStreamKeyCheckBox.DataBindings.Add("Checked", _settingsClass.Main, "HideStreamKey", false, DataSourceUpdateMode.OnPropertyChanged);
             // dailymotion
             DailymotionServerComboBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "Server", false, DataSourceUpdateMode.OnValidation);
             DailymotionStreamKeyTextBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "StreamKey", false, DataSourceUpdateMode.OnValidation);
-            DailymotionHideStreamKeyCheckBox.DataBindings.Add("Checked", _settingsClass.Main, "HideStreamKey", false, DataSourceUpdateMode.OnPropertyChanged);
+            if (_settingsClass.Main != null) DailymotionHideStreamKeyCheckBox.DataBindings.Add("Checked", _settingsClass.Main, "HideStreamKey", false, DataSourceUpdateMode.OnPropertyChanged);
             // custom
             CustomServerUrlTextBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "Server", false, DataSourceUpdateMode.OnValidation);
             CustomStreamKeyTextBox.DataBindings.Add("Text", OutputProfileBox.SelectedItem, "StreamKey", false, DataSourceUpdateMode.OnValidation);
@@ -645,9 +645,9 @@ namespace FFsplit.Controls.Config {
                 double mostSpeed = (double)totalPing / totalTries;
                 long jitter = slowestPing - fastestPing;
                 Console.WriteLine(@"PingCheck: " + x.Name + @": " + mostSpeed + @"ms (+- " + jitter + @"ms)");
-                // A server wins when its fastest single try beats the stored figure, and the
+                // A server wins when its average beats the stored figure, and the
                 // stored figure becomes that server's average.
-                if (fastestPing < oldSpeed) {
+                if (mostSpeed < oldSpeed) {
                     oldSpeed = mostSpeed;
                     _bestServer = x.Name;
                 }

@@ -644,11 +644,13 @@ namespace FFsplit.Controls.Config
                             _serviceProfileList[ServiceProfileBox.SelectedIndex].ProfileName = string.Format("Twitch.TV - ({0})", channelName);
                             _serviceProfileList[ServiceProfileBox.SelectedIndex].UserName = channelName;
                             // The box is rebuilt from the list so it shows the new profile name.
+                            int _selectedIndex = ServiceProfileBox.SelectedIndex;
                             ServiceProfileBox.Items.Clear();
                             foreach (ServiceProfile _profile in _serviceProfileList)
                             {
                                 ServiceProfileBox.Items.Add(new CheckItem(_profile.ProfileName, _profile.Active));
                             }
+                            ServiceProfileBox.SelectedIndex = _selectedIndex;
                             await Task.Delay(1500);
                         }
                     }

@@ -176,7 +176,10 @@ namespace FFsplit.Controls.Config
 
         private void sessionEncoderBox_Click( object sender, EventArgs e )
         {
-            sessionEncoderBox.SelectedIndex = 0;
+            if ( sessionEncoderBox.SelectedIndex < 0 && sessionEncoderBox.Items.Count > 0 )
+            {
+                sessionEncoderBox.SelectedIndex = 0;
+            }
         }
 
         private void sessionEncoderBox_SelectedIndexChanged( object sender, EventArgs e )

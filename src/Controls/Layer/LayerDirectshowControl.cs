@@ -26,6 +26,8 @@ namespace FFsplit.Controls.Layer
         /// Outcome of the last UpdateLayer that reached FFsource or failed validation.
         /// </summary>
         bool _success;
+        // Set while settings are restored so the cascade makes no layer updates.
+        bool _suppressUpdate;
 
         public LayerDirectshowControl()
         {
@@ -98,7 +100,7 @@ namespace FFsplit.Controls.Layer
 
         private void UpdateLayer()
         {
-            if (_parent != null)
+            if (_parent != null && !_suppressUpdate)
             {
                 //Make sure the values are valid
                 if (SourceWidth * SourceHeight == 0 || SourceFramerate == 0 || SourceName == "" || SourcePixelFormat == "")
@@ -489,8 +491,8 @@ namespace FFsplit.Controls.Layer
                 {
                     foreach (var foo2 in _dShowPinList)
                     {
-                        // Output pins never get a RoutesTo list, hence the null check.
-                        if (foo2.Input && foo2.RoutesTo != null && foo2.RoutesTo.Contains(foo.Id))
+                        // Select the input pin this output is currently connected to.
+                        if (foo2.Input && foo2.Id == foo.ConnectedTo)
                         {
                             crossbarInputPinsComboBox.SelectedItem = foo2.Id + ": " + foo2.Name;
                             break;
@@ -613,9 +615,8 @@ namespace FFsplit.Controls.Layer
 
             // Re-selecting the device in SelectBoxes cascades through the handlers, which reset
             // SourceWidth/Height and the pins. Every value is copied out first so the previous
-            // choices can be restored. _parent stays null so the cascade makes no layer updates.
-            LayerControl parenttemp = _parent;
-            _parent = null;
+            // choices can be restored. Layer updates are held back so the cascade makes none.
+            _suppressUpdate = true;
             int temp1 = SourceWidth;
             int temp2 = SourceHeight;
             string temp3 = SourcePixelFormat;
@@ -623,7 +624,7 @@ namespace FFsplit.Controls.Layer
             int temp5 = SourceInputPin;
             int temp6 = SourceOutputPin;
             SelectBoxes(SourceName, temp1, temp2, temp4, temp3, temp5, temp6);
-            _parent = parenttemp;
+            _suppressUpdate = false;
             UpdateLayer();
         }
 

@@ -387,13 +387,13 @@ namespace FFsplit.Controls
                 // Only a new layer that was actually rendered has something to remove.
                 if (MainForm.LayerEdit == false && _layerAlreadyAdded && MainForm.AddLayer != null)
                 {
-                    if (_oldLayer != null && _oldLayer.GetType() == typeof(LayerText))
+                    if (MainForm.AddLayer.GetType() == typeof(LayerText))
                     {
                         var text = MainForm.AddLayer as LayerText;
                         if (text != null && text.TextType == (int)SourceType.RemoteFile) 
                             RemoteFileFetcher.Remove(text.FileLocation);
                     }
-                    else if (_oldLayer != null && _oldLayer.GetType() == typeof(LayerImage))
+                    else if (MainForm.AddLayer.GetType() == typeof(LayerImage))
                     {
                         var image = MainForm.AddLayer as LayerImage;
                         if (image != null && image.ImageType == (int)SourceType.RemoteFile) 
@@ -656,15 +656,15 @@ namespace FFsplit.Controls
 
             if (_layerAlreadyAdded == false)
             {
-                // A new layer goes in at index 0.
-                result = _layer.Render(0);
+                // The layer goes in at its own index, which is 0 for a new layer.
+                result = _layer.Render(_layerIndex);
 
                 if (result > 0)
                 {
                     _layerAlreadyAdded = true;
 
                     // The new preview is selected at the index it was rendered to.
-                    MainForm.SelectedLayerIndex = 0;
+                    MainForm.SelectedLayerIndex = _layerIndex;
 
                     AddLayerButton.Enabled = true;
                 }

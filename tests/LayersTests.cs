@@ -239,6 +239,10 @@ namespace FFsplit.Tests
             list.EditSelectedItem();
             list.Controls[0].Text = "First";
             Call(list, "BoxKeyEvent", list.Controls[0], new KeyEventArgs(Keys.Return));
+            list.EditSelectedItem();
+            list.Controls[0].Text = "Not saved";
+            Call(list, "BoxKeyEvent", list.Controls[0], new KeyEventArgs(Keys.Escape));
+            Assert.Equal("First", Layer.LayerList[0].LayerName);
             On(form, "LayerLockButton_Click");
             Field<NumericUpDown>(form, "XBox").Value = 100;
             Assert.Equal(0, XW(0)[0]);

@@ -160,8 +160,7 @@ namespace FFsplit.Controls
             }
 
             // The backdrop text is drawn after the items, so it appears on top of them, faded by
-            // BackDropAlpha. Its top is Bounds.Bottom minus the font height, which is a parent
-            // coordinate and not a client one.
+            // BackDropAlpha. Its top is the client area's bottom minus the font height.
             if (BackDropShow)
             {
                 var font = new Font(Font.FontFamily, _backdropfontsize, FontStyle.Bold);
@@ -169,7 +168,7 @@ namespace FFsplit.Controls
                 var rect = new Rectangle
                     {
                         X = 2,
-                        Y = Bounds.Bottom - font.Height,
+                        Y = ClientRectangle.Bottom - font.Height,
                         Height = font.Height,
                         Width = Width
                     };
@@ -211,10 +210,9 @@ namespace FFsplit.Controls
             if (!_allowediting) return;
 
             int i = SelectedIndex;
-            // The edit box starts at the list's own Location, a parent coordinate, even though it
-            // is added as a child. It is then shifted down by one ItemHeight for each row before
-            // the selected one, and scrolling is not taken into account.
-            var selPoint = Location;
+            // The edit box starts at the first item's client position, which follows scrolling.
+            // It is then shifted down by one ItemHeight for each row before the selected one.
+            var selPoint = GetItemRectangle(0).Location;
             var textbox = new System.Windows.Forms.TextBox
                 {
                     Location = selPoint,
@@ -274,10 +272,12 @@ namespace FFsplit.Controls
                     if (ItemEdited != null)
                         ItemEdited(box.Text, new EventArgs());
                     e.Handled = true;
+                    box.LostFocus -= BoxLostFocus;
                     box.Dispose();
                     break;
                 case Keys.Escape:
                     e.Handled = true;
+                    box.LostFocus -= BoxLostFocus;
                     box.Dispose();
                     break;
             }

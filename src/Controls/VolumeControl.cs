@@ -433,7 +433,7 @@ namespace FFsplit.Controls
             point.Offset(0, -7);
 
             int yPos = point.Y;
-            return (_maximum - (int) (yPos/widthPerNotch)) + _minimum;
+            return _maximum - (int) (yPos/widthPerNotch);
         }
     }
 }

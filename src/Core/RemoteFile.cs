@@ -135,19 +135,19 @@ namespace FFsplit.Core
                                                     readBytes += r;
                                                 }
                                             } while (r != 0);
+
+                                            // The server's Last-Modified time is kept after a
+                                            // complete read and sent back as If-Modified-Since on
+                                            // the next poll.
+                                            _lastModifiedTime = resp.LastModified;
                                         }
                                         catch (Exception exception)
                                         {
-                                            // A failed read is only logged, so the partially
-                                            // written file is kept and the timestamp below is
-                                            // still updated.
+                                            // A failed read is logged and the timestamp cleared,
+                                            // so the next pass fetches the file unconditionally.
+                                            _lastModifiedTime = DateTime.MinValue;
                                             Log.Add("RemoteFile: Error while retrieving data from server", exception, Log.Type.Error);
                                         }
-
-
-                                        // Local clock time, not the server's Last-Modified, is
-                                        // what the next If-Modified-Since is based on.
-                                        _lastModifiedTime = DateTime.Now;
                                     }
                                 }
                             }

@@ -722,12 +722,15 @@ namespace FFsplit.Forms
 
         private void popoutPreviewToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (_previewForm == null)
+            if (_previewForm == null || _previewForm.IsDisposed)
+            {
                 _previewForm = new PreviewForm();
+                _hasInitSecondaryPreview = false;
+            }
 
-            // The secondary preview is initialised on the form's panel handle only once for the
-            // lifetime of this form.
-            if (!_previewForm.IsAccessible)
+            // The secondary preview is initialised on the form's panel handle only once for each
+            // preview form.
+            if (!_previewForm.Visible)
             {
                 if (!_hasInitSecondaryPreview)
                 {

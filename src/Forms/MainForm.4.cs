@@ -632,7 +632,8 @@ namespace FFsplit.Forms
 				volume = 0;
 			}
 
-			KeyName.SetValue("Volume", volume, RegistryValueKind.DWord);
+			if (KeyName != null)
+				KeyName.SetValue("Volume", volume, RegistryValueKind.DWord);
 		}
 
 		private void MicVolumeSlider_ValueChanged(object sender, EventArgs e)
@@ -650,7 +651,8 @@ namespace FFsplit.Forms
 				volume = 0;
 			}
 
-			KeyName.SetValue("MicVolume", volume, RegistryValueKind.DWord);
+			if (KeyName != null)
+				KeyName.SetValue("MicVolume", volume, RegistryValueKind.DWord);
 		}
 
 		private void muteOutButton_Click(object sender, EventArgs e)

@@ -327,6 +327,8 @@ namespace FFsplit.Forms
 			Show();
 			WindowState = FormWindowState.Normal;
 			this.BringToFront();
+			// The meters stop polling while the window is hidden in the tray.
+			AudioLevelsTimer();
 		}
 
 		private void HotKeyDown(object sender, EventArgs e)

@@ -22,12 +22,12 @@ namespace FFsplit.Forms
 		private async void AudioLevelsTimer()
 		{
 			// Both pairs start equal at -99, so the inner loop runs at once. After that it exits
-			// only when a new level differs from the one last shown, so the meters are written
-			// only on change.
+			// when a new level differs from the one last shown, or when polling stops, so the
+			// meters are written only on change or on stop.
 			int oldplal = -99, oldmical = -99, oldpl = -99, oldml = -99;
 			while (Visible && _audioLevelsUpdate)
 			{
-				while (oldplal == oldpl && oldmical == oldml)
+				while (Visible && _audioLevelsUpdate && oldplal == oldpl && oldmical == oldml)
 				{
 					if (_audioLevelsPlayback)
 					{

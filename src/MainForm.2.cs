@@ -29,8 +29,8 @@ namespace FFsplit
             KeyName.SetValue("MicMute", Settings.Current.Capture.MicMute, RegistryValueKind.DWord);
             // Levels are stored as DWord values scaled by ten, the same scale VolumeUpdater uses
             // for AudioLevel and MicLevel.
-            KeyName.SetValue("Volume", Settings.Current.Capture.AudioLevel * 10, RegistryValueKind.DWord);
-            KeyName.SetValue("MicVolume", Settings.Current.Capture.MicLevel * 10, RegistryValueKind.DWord);
+            KeyName.SetValue("Volume", Settings.Current.Capture.AudioLevel, RegistryValueKind.DWord);
+            KeyName.SetValue("MicVolume", Settings.Current.Capture.MicLevel, RegistryValueKind.DWord);
         }
 
         private void SetStatusMessages()

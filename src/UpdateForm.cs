@@ -334,7 +334,7 @@ namespace FFsplit
             Process.Start(Settings.WorkLocation + "Setup.exe");
             if (checkBox1.Checked)
             {
-                RecursiveDelete(Directory.GetCurrentDirectory());
+                RecursiveDelete(Application.StartupPath);
                 RecursiveDelete(Settings.WorkLocation);
             }
             Environment.Exit(0);

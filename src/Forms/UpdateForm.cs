@@ -301,7 +301,7 @@ namespace FFsplit.Forms
                 DeleteFilters();                
                 if (checkBox1.Checked)
                 {
-                    RecursiveDelete(System.IO.Directory.GetCurrentDirectory());
+                    RecursiveDelete(Application.StartupPath);
                     RecursiveDelete(Settings.WorkLocation);
                 }
                 Environment.Exit(0);
@@ -338,7 +338,7 @@ namespace FFsplit.Forms
 
         private void DeleteFilters()
         {
-            string[] fileEntries = Directory.GetFiles(Directory.GetCurrentDirectory() + "\\Filters", "*.ax");
+            string[] fileEntries = Directory.GetFiles(Application.StartupPath + "\\Filters", "*.ax");
             string movefilename;
             foreach (string fileName in fileEntries)
             {

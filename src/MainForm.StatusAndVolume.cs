@@ -136,7 +136,7 @@ namespace FFsplit
             // below, giving ", A, B". With no active profiles, nothing is appended.
             string tmp =
                 Settings.GetActiveServiceProfiles()
-                    .Aggregate("", (current, foo) => $"{current}{foo.ProfileName}, ");
+                    .Aggregate("", (current, profile) => $"{current}{profile.ProfileName}, ");
 
             if (tmp.Length > 0)
             {
@@ -158,7 +158,7 @@ namespace FFsplit
                 StatusBarInfoLabel.Text += "Local Recording";
             string tmp =
                 Settings.GetActiveServiceProfiles()
-                    .Aggregate("", (current, foo) => $"{current}{foo.ProfileName}, ");
+                    .Aggregate("", (current, profile) => $"{current}{profile.ProfileName}, ");
 
             if (tmp.Length > 0)
             {

@@ -95,8 +95,8 @@ namespace FFsplit.API
                 Console.WriteLine(il);
                 if (il != null && il.ingests != null)
                 {
-                    ss.AddRange(il.ingests.Where(foo => foo.availability == 1)
-                        .Select(foo => new ServiceServer(foo.name, foo.url_template.Split('{')[0])));
+                    ss.AddRange(il.ingests.Where(ingest => ingest.availability == 1)
+                        .Select(ingest => new ServiceServer(ingest.name, ingest.url_template.Split('{')[0])));
                 }
                 if (sort)
                 {
@@ -129,8 +129,8 @@ namespace FFsplit.API
                 Console.WriteLine(il);
                 if (il != null && il.ingests != null)
                 {
-                    ss.AddRange(il.ingests.Where(foo => foo.availability == 1)
-                        .Select(foo => new ServiceServer(foo.name, foo.url_template.Split('{')[0])));
+                    ss.AddRange(il.ingests.Where(ingest => ingest.availability == 1)
+                        .Select(ingest => new ServiceServer(ingest.name, ingest.url_template.Split('{')[0])));
                 }
                 if (sort)
                 {

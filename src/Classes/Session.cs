@@ -392,8 +392,8 @@ namespace FFsplit.Classes
 			}
 			// The relay list is read after this method has added the relays for the active
 			// services.
-			List<string> relayTarget = (from foo in _relayList
-				select foo.Path).ToList();
+			List<string> relayTarget = (from relay in _relayList
+				select relay.Path).ToList();
 
 			Info = new SessionInfo(relayTarget)
 			{

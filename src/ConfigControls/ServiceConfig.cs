@@ -288,7 +288,7 @@ namespace FFsplit.ConfigControls
 
                 // The service is looked up by its display name, which must match an entry added in
                 // LoadServices.
-                var serverIndex = _streamServiceList.FindIndex(foo => foo.Name.Equals(StreamServiceBox.SelectedItem));
+                var serverIndex = _streamServiceList.FindIndex(service => service.Name.Equals(StreamServiceBox.SelectedItem));
 
                 var service = _streamServiceList[serverIndex].Type;
 

@@ -175,7 +175,7 @@ namespace FFsplit.Controls
 
                             // A monitor is preselected only when the region equals its bounds
                             // exactly.
-                            foreach (var s in Screen.AllScreens.Where(foo => region == foo.Bounds))
+                            foreach (var s in Screen.AllScreens.Where(monitor => region == monitor.Bounds))
                             {
                                 layerScreen.SetMonitorSelection(s);
                             }

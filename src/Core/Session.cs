@@ -486,8 +486,8 @@ namespace FFsplit.Core
                     //Setup the relay
                     _relayList.Add(new TcpRelay(rtmpurl, _relayList.Count));
 
-                    var pathpath = protocol + "://127.0.0.1:" + _relayList.Last().Randomport + _relayList.Last().Path.Trim();
-                    streamArgs += " \"" + pathpath;
+                    var relayUrl = protocol + "://127.0.0.1:" + _relayList.Last().Randomport + _relayList.Last().Path.Trim();
+                    streamArgs += " \"" + relayUrl;
 
                     // The extra RTMP parameters go inside the same quoted URL, separated by a
                     // space.
@@ -499,7 +499,7 @@ namespace FFsplit.Core
             }
 
             // Save session info, after the relays for the active services have been added
-            var paths = _relayList.Select(foo => foo.Path).ToList();
+            var paths = _relayList.Select(relay => relay.Path).ToList();
             Info = new SessionInfo(paths)
                 {
                     TargetStreamDelay = Settings.Current.Session.Delay

@@ -24,10 +24,10 @@ namespace FFsplit.Forms
 			// Both pairs start equal at -99, so the inner loop runs at once. After that it exits
 			// when a new level differs from the one last shown, or when polling stops, so the
 			// meters are written only on change or on stop.
-			int oldplal = -99, oldmical = -99, oldpl = -99, oldml = -99;
+			int shownPlaybackLevel = -99, shownMicLevel = -99, playbackLevel = -99, micLevel = -99;
 			while (Visible && _audioLevelsUpdate)
 			{
-				while (Visible && _audioLevelsUpdate && oldplal == oldpl && oldmical == oldml)
+				while (Visible && _audioLevelsUpdate && shownPlaybackLevel == playbackLevel && shownMicLevel == micLevel)
 				{
 					if (_audioLevelsPlayback)
 					{
@@ -35,23 +35,23 @@ namespace FFsplit.Forms
 						level = level * MainVolumeControl.Value / MainVolumeControl.Maximum;
 						// The 0.4 power lifts quiet levels: a level of 0.1 becomes 39 on the
 						// meter.
-						if (!Settings.Current.Capture.AudioMute) oldpl = (int)(Math.Pow(level, 0.4) * 100);
-						else oldpl = 0;
+						if (!Settings.Current.Capture.AudioMute) playbackLevel = (int)(Math.Pow(level, 0.4) * 100);
+						else playbackLevel = 0;
 					}
 					if (_audioLevelsMic)
 					{
 						FFsource.GetAudioEndpointLevels(FFsource.Device.Capture, _audioLevelsMicDevice, out var level);
 						level = level * MicVolumeControl.Value / MicVolumeControl.Maximum;
-						if (!Settings.Current.Capture.MicMute) oldml = (int)(Math.Pow(level, 0.4) * 100);
-						else oldml = 0;
+						if (!Settings.Current.Capture.MicMute) micLevel = (int)(Math.Pow(level, 0.4) * 100);
+						else micLevel = 0;
 					}
 					await Task.Delay(1);
 				}
 
-				MainVolumeControl.CurrentVolume = oldpl;
-				MicVolumeControl.CurrentVolume = oldml;
-				oldplal = oldpl;
-				oldmical = oldml;
+				MainVolumeControl.CurrentVolume = playbackLevel;
+				MicVolumeControl.CurrentVolume = micLevel;
+				shownPlaybackLevel = playbackLevel;
+				shownMicLevel = micLevel;
 			}
 		}
 	}

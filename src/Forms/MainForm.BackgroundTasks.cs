@@ -302,7 +302,7 @@ namespace FFsplit.Forms
 		/// </summary>
 		async void UpdateViewerCount()
 		{
-			var twitch = Core.Settings.Current.ServiceProfileList.FirstOrDefault(foo => foo.Service == "Twitch.tv" && foo.SecurityToken != null && foo.UserName != null && foo.Active);
+			var twitch = Core.Settings.Current.ServiceProfileList.FirstOrDefault(profile => profile.Service == "Twitch.tv" && profile.SecurityToken != null && profile.UserName != null && profile.Active);
 			var viewers = "";
 			if (twitch != null)
 			{

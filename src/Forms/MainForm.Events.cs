@@ -30,7 +30,7 @@ namespace FFsplit.Forms
 
                 // Concat all outputs right here.
                 string output = Settings.GetActiveOutputProfiles().Aggregate("",
-                    (current, foo) => current + foo.ProfileName + ", ");
+                    (current, profile) => current + profile.ProfileName + ", ");
 
                 // Crop out the last comma and space.
                 if (output.Length != 0)

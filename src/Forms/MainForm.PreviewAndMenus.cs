@@ -504,9 +504,9 @@ namespace FFsplit.Forms
         {
             // Active recording profiles come first. If none is active, the first recording profile
             // is used. If there is no recording profile or it has no save path, nothing opens.
-            List<ServiceProfile> services = Settings.Current.ServiceProfileList.Where(foo => foo.Active && foo.Service == "Local Recording").ToList();
+            List<ServiceProfile> services = Settings.Current.ServiceProfileList.Where(profile => profile.Active && profile.Service == "Local Recording").ToList();
             if (services.Count == 0)
-                services = Settings.Current.ServiceProfileList.Where(foo => foo.Service == "Local Recording").ToList();
+                services = Settings.Current.ServiceProfileList.Where(profile => profile.Service == "Local Recording").ToList();
 
             if (services.Count == 0 || string.IsNullOrWhiteSpace(services[0].SavePath))
                 return;

@@ -66,7 +66,7 @@ namespace FFsplit.Forms
 						if (Settings.GetActiveLocalRecordingProfiles().Any())
 						{
 							// Check that filepaths are not empty
-							if (activeLocalRecordings.Any(foo => String.IsNullOrEmpty(StreamService.BuildFilepath(foo))))
+							if (activeLocalRecordings.Any(profile => String.IsNullOrEmpty(StreamService.BuildFilepath(profile))))
 							{
 								var db = new DialogBox("Session is invalid",
 									"One or more active Local Recording outputs has invalid save path.",
@@ -110,7 +110,7 @@ namespace FFsplit.Forms
 						if (
 							Settings.GetActiveStreamServiceProfiles().Any() &&
 							activeStreamServices
-								.Any(foo => String.IsNullOrEmpty(StreamService.BuildUrl(foo)))
+								.Any(profile => String.IsNullOrEmpty(StreamService.BuildUrl(profile)))
 							)
 						{
 							var db = new DialogBox("Session is invalid",
@@ -347,7 +347,7 @@ namespace FFsplit.Forms
 				}
 			}
 			IEnumerable<Hotkey> listCombined = Settings.Current.HotKeyList.ToList();
-			listCombined = listCombined.Concat(Renderer.Scene.SceneList.Where(foo => foo.Hotkey != null).Select(foo => foo.Hotkey).ToList());
+			listCombined = listCombined.Concat(Renderer.Scene.SceneList.Where(scene => scene.Hotkey != null).Select(scene => scene.Hotkey).ToList());
 			foreach (var hotkey in listCombined)
 			{
 				var modKeyNum = 0;

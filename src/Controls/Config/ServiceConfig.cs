@@ -382,7 +382,7 @@ namespace FFsplit.Controls.Config
             StreamInfoLabel.Text = "";
             StreamInfoLabel.Hide();
 
-            var _serviceIndex = _streamServiceList.FindIndex(foo => foo.Name.Equals(StreamServiceBox.SelectedItem.ToString()));
+            var _serviceIndex = _streamServiceList.FindIndex(service => service.Name.Equals(StreamServiceBox.SelectedItem.ToString()));
             var _serviceType = _streamServiceList[_serviceIndex].Type;
 
             switch (_serviceType)

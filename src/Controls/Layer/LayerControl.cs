@@ -137,7 +137,7 @@ namespace FFsplit.Controls.Layer
                                 // left 1920, right 3840 gives width 1920. A monitor is selected
                                 // only when its bounds match exactly.
                                 var r = new Rectangle(sl.RegionLeft, sl.RegionTop, sl.RegionRight - sl.RegionLeft, sl.RegionBottom - sl.RegionTop);
-                                foreach (var screen in Screen.AllScreens.Where(foo => r == foo.Bounds))
+                                foreach (var screen in Screen.AllScreens.Where(monitor => r == monitor.Bounds))
                                     layerScreen.SetMonitorSelection(screen);
                                 break;
                             }

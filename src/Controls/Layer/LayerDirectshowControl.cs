@@ -180,10 +180,10 @@ namespace FFsplit.Controls.Layer
                 // A pin of -1 means no crossbar routing; both pins must be set to restore either.
                 if (inputPin >= 0 && outputPin >= 0)
                 {
-                    foreach (DirectShowPin foo in _dShowPinList)
+                    foreach (DirectShowPin pin in _dShowPinList)
                     {
-                        if (foo.Input && foo.Id == inputPin) crossbarInputPinsComboBox.SelectedItem = foo.Id + ": " + foo.Name;
-                        else if (!foo.Input && foo.Id == outputPin) crossbarOutputPinsComboBox.SelectedItem = foo.Id + ": " + foo.Name;
+                        if (pin.Input && pin.Id == inputPin) crossbarInputPinsComboBox.SelectedItem = pin.Id + ": " + pin.Name;
+                        else if (!pin.Input && pin.Id == outputPin) crossbarOutputPinsComboBox.SelectedItem = pin.Id + ": " + pin.Name;
                     }
                 }
             }
@@ -260,7 +260,7 @@ namespace FFsplit.Controls.Layer
                 //Fill DirectShow capabilities list
                 foreach (var resolution in resolutions.Select(resolution => resolution.Split(' ')))
                 {
-                    var foo = new DirectShow
+                    var capability = new DirectShow
                     {
                         Name = device,
                         Width = Convert.ToInt32(resolution[0]),
@@ -270,8 +270,8 @@ namespace FFsplit.Controls.Layer
                     };
 
                     //Skip if the image format already exists in the list
-                    bool exists = _dShowList.Any(dshow => dshow.Name == foo.Name && dshow.Width == foo.Width && dshow.Height == foo.Height && dshow.PixelFormat == foo.PixelFormat && dshow.Framerate == foo.Framerate);
-                    if (!exists) _dShowList.Add(foo);
+                    bool exists = _dShowList.Any(dshow => dshow.Name == capability.Name && dshow.Width == capability.Width && dshow.Height == capability.Height && dshow.PixelFormat == capability.PixelFormat && dshow.Framerate == capability.Framerate);
+                    if (!exists) _dShowList.Add(capability);
                 }
             }
         }
@@ -283,7 +283,7 @@ namespace FFsplit.Controls.Layer
             resolutionComboBox.Items.Clear();
 
             //Populate lists
-            foreach (var d in _dShowList.Where(foo => foo.Name == directshowSourceComboBox.SelectedItem.ToString() && foo.PixelFormat == SourcePixelFormat))
+            foreach (var d in _dShowList.Where(capability => capability.Name == directshowSourceComboBox.SelectedItem.ToString() && capability.PixelFormat == SourcePixelFormat))
             {
                 //Populate resolutionComboBox
                 if (resolutionComboBox.FindStringExact(d.Width + " x " + d.Height) == -1)
@@ -301,7 +301,7 @@ namespace FFsplit.Controls.Layer
             pixelFormatComboBox.Items.Clear();
 
             // Each pixel format is listed once however many rows report it.
-            foreach (var d in _dShowList.Where(foo => foo.Name == directshowSourceComboBox.SelectedItem.ToString()))
+            foreach (var d in _dShowList.Where(capability => capability.Name == directshowSourceComboBox.SelectedItem.ToString()))
             {
                 if (pixelFormatComboBox.FindStringExact(d.PixelFormat) == -1)
                     pixelFormatComboBox.Items.Add(d.PixelFormat);
@@ -338,23 +338,23 @@ namespace FFsplit.Controls.Layer
             List<decimal> fps = new List<decimal>();
             decimal highestfps = 0;
 
-            foreach (var foo in _dShowList)
+            foreach (var capability in _dShowList)
             {
                 //Filter out list to find matching Dialog name, width and height
-                if (foo.Name == directshowSourceComboBox.SelectedItem.ToString()
-                    && foo.PixelFormat == pixelFormatComboBox.SelectedItem.ToString())
+                if (capability.Name == directshowSourceComboBox.SelectedItem.ToString()
+                    && capability.PixelFormat == pixelFormatComboBox.SelectedItem.ToString())
                 {
                     // "1280 x 720" splits into ["1280", "x", "720"].
                     var resolution = resolutionComboBox.SelectedItem.ToString().Split(' ');
 
-                    if (resolution[0] == foo.Width.ToString())
-                        if (resolution[2] == foo.Height.ToString())
+                    if (resolution[0] == capability.Width.ToString())
+                        if (resolution[2] == capability.Height.ToString())
                         {
-                            if (!fps.Contains(foo.Framerate))
-                                fps.Add(foo.Framerate);
+                            if (!fps.Contains(capability.Framerate))
+                                fps.Add(capability.Framerate);
 
-                            if (foo.Framerate > highestfps)
-                                highestfps = foo.Framerate;
+                            if (capability.Framerate > highestfps)
+                                highestfps = capability.Framerate;
                         }
                 }
             }
@@ -428,11 +428,11 @@ namespace FFsplit.Controls.Layer
                         string[] pinsOutput = sb.ToString().Substring(indexOutput + 8, indexRoutes - indexOutput - 9).Split('\n');
                         string[] pinsRoutes = sb.ToString().Substring(indexRoutes + 8, sb.ToString().Length - indexRoutes - 9).Split('\n');
 
-                        DirectShowPin foo;
+                        DirectShowPin pin;
 
                         foreach (string s in pinsInput)
                         {
-                            foo = new DirectShowPin
+                            pin = new DirectShowPin
                             {
                                 Input = true,
                                 Id = Convert.ToInt32(s.Substring(0, s.IndexOf(":"))),
@@ -444,7 +444,7 @@ namespace FFsplit.Controls.Layer
                             foreach (string r in pinsRoutes)
                             {
                                 int id = Convert.ToInt32(r.Substring(0, r.IndexOf(":")));
-                                if (id == foo.Id)
+                                if (id == pin.Id)
                                 {
                                     // Route lists are comma separated; entries that do not parse
                                     // as integers are skipped.
@@ -452,23 +452,23 @@ namespace FFsplit.Controls.Layer
                                     foreach (string route in routes)
                                     {
                                         int n;
-                                        if (int.TryParse(route, out n)) foo.RoutesTo.Add(n);
+                                        if (int.TryParse(route, out n)) pin.RoutesTo.Add(n);
                                     }
                                 }
                             }
-                            _dShowPinList.Add(foo);
+                            _dShowPinList.Add(pin);
                         }
 
                         foreach (string s in pinsOutput)
                         {
-                            foo = new DirectShowPin
+                            pin = new DirectShowPin
                             {
                                 Input = false,
                                 Id = Convert.ToInt32(s.Substring(0, s.IndexOf(":"))),
                                 Name = s.Substring(s.IndexOf(":") + 2, s.IndexOf("[") - 1 - (s.IndexOf(":") + 2)),
                                 ConnectedTo = Convert.ToInt32(s.Substring(s.IndexOf("[") + 1, s.IndexOf("]") - (s.IndexOf("[") + 1))),
                             };
-                            _dShowPinList.Add(foo);
+                            _dShowPinList.Add(pin);
                         }
                     }
                 }
@@ -481,20 +481,20 @@ namespace FFsplit.Controls.Layer
             crossbarOutputPinsComboBox.Enabled = ccexists;
 
             crossbarInputPinsComboBox.SelectedIndex = -1; // without this on device import sometimes throws an exception
-            foreach (DirectShowPin foo in _dShowPinList)
+            foreach (DirectShowPin pin in _dShowPinList)
             {
-                if (foo.Input)
+                if (pin.Input)
                 {
-                    crossbarInputPinsComboBox.Items.Add(foo.Id + ": " + foo.Name);
+                    crossbarInputPinsComboBox.Items.Add(pin.Id + ": " + pin.Name);
                 }
-                else if(crossbarInputPinsComboBox.SelectedIndex == -1 && foo.ConnectedTo != -1)
+                else if(crossbarInputPinsComboBox.SelectedIndex == -1 && pin.ConnectedTo != -1)
                 {
-                    foreach (var foo2 in _dShowPinList)
+                    foreach (var input in _dShowPinList)
                     {
                         // Select the input pin this output is currently connected to.
-                        if (foo2.Input && foo2.Id == foo.ConnectedTo)
+                        if (input.Input && input.Id == pin.ConnectedTo)
                         {
-                            crossbarInputPinsComboBox.SelectedItem = foo2.Id + ": " + foo2.Name;
+                            crossbarInputPinsComboBox.SelectedItem = input.Id + ": " + input.Name;
                             break;
                         }
                     }
@@ -554,30 +554,30 @@ namespace FFsplit.Controls.Layer
                                              crossbarInputPinsComboBox.SelectedItem.ToString().IndexOf(":")));
             List<int> routesTo = null;
             int connectTo = -1;
-            foreach (DirectShowPin foo in _dShowPinList)
+            foreach (DirectShowPin pin in _dShowPinList)
             {
-                if (foo.Input && foo.Id == SourceInputPin)
+                if (pin.Input && pin.Id == SourceInputPin)
                 {
-                    routesTo = foo.RoutesTo;
-                    connectTo = foo.ConnectedTo;
+                    routesTo = pin.RoutesTo;
+                    connectTo = pin.ConnectedTo;
                     break;
                 }
             }
 
             if (routesTo != null)
             {
-                foreach (DirectShowPin foo in _dShowPinList)
+                foreach (DirectShowPin pin in _dShowPinList)
                 {
-                    if (!foo.Input && routesTo.Contains(foo.Id))
+                    if (!pin.Input && routesTo.Contains(pin.Id))
                     {
-                        crossbarOutputPinsComboBox.Items.Add(foo.Id + ": " + foo.Name);
+                        crossbarOutputPinsComboBox.Items.Add(pin.Id + ": " + pin.Name);
 
-                        if (connectTo == foo.Id)
+                        if (connectTo == pin.Id)
                         {
                             // The output pin currently connected is preselected; if none is
                             // connected the first routable output is chosen below. Either
                             // selection fires the output handler, which applies the routing.
-                            crossbarOutputPinsComboBox.SelectedItem = foo.Id + ": " + foo.Name;
+                            crossbarOutputPinsComboBox.SelectedItem = pin.Id + ": " + pin.Name;
                         }
                     }
                 }
@@ -617,13 +617,13 @@ namespace FFsplit.Controls.Layer
             // SourceWidth/Height and the pins. Every value is copied out first so the previous
             // choices can be restored. Layer updates are held back so the cascade makes none.
             _suppressUpdate = true;
-            int temp1 = SourceWidth;
-            int temp2 = SourceHeight;
-            string temp3 = SourcePixelFormat;
-            decimal temp4 = SourceFramerate;
-            int temp5 = SourceInputPin;
-            int temp6 = SourceOutputPin;
-            SelectBoxes(SourceName, temp1, temp2, temp4, temp3, temp5, temp6);
+            int width = SourceWidth;
+            int height = SourceHeight;
+            string pixelFormat = SourcePixelFormat;
+            decimal framerate = SourceFramerate;
+            int inputPin = SourceInputPin;
+            int outputPin = SourceOutputPin;
+            SelectBoxes(SourceName, width, height, framerate, pixelFormat, inputPin, outputPin);
             _suppressUpdate = false;
             UpdateLayer();
         }

@@ -50,11 +50,14 @@ namespace FFsplit.Tests
             Settings.SaveSettings();
         }
 
+        private static bool Listening(int port) =>
+            IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Any(listener => listener.Port == port);
+
         // A free port above 32767.
         private static int FreePort()
         {
             var port = 40000;
-            while (IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Any(listener => listener.Port == port)) port++;
+            while (Listening(port)) port++;
             return port;
         }
 
@@ -239,15 +242,14 @@ namespace FFsplit.Tests
         public void StoppingBeforeTheStreamerStartsClosesTheRelay()
         {
             SaveSettings(settings => settings.Session.Delay = 11, Custom("rtmp://127.0.0.1:" + FreePort() + "/live"));
-            Func<int, bool> listening = port => IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Any(listener => listener.Port == port);
 
             Locked(() => WithMainForm((main, start) =>
             {
                 Click(main);
                 var relay = Field<List<TcpRelay>>(Field<Session>(main, "_session"), "_relayList")[0];
-                Assert.True(PumpUntil(() => listening(relay.Randomport), 5));
+                Assert.True(PumpUntil(() => Listening(relay.Randomport), 5));
                 Click(main);
-                Assert.True(PumpUntil(() => !listening(relay.Randomport), 5));
+                Assert.True(PumpUntil(() => !Listening(relay.Randomport), 5));
             }));
         }
 

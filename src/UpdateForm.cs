@@ -65,7 +65,7 @@ namespace FFsplit
             {
                 client.DownloadFileCompleted += new AsyncCompletedEventHandler(Completed);
                 client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(ProgressChanged);
-                client.DownloadFileAsync(new Uri("http://updates.example/downloads/" + _available + "/Setup.exe"), Settings.WorkLocation + "Setup.exe");
+                client.DownloadFileAsync(new Uri("https://updates.example/downloads/" + _available + "/Setup.exe"), Settings.WorkLocation + "Setup.exe");
             }
             UpdateButton.Enabled = false;
             progressBar1.Visible = true;
@@ -76,7 +76,7 @@ namespace FFsplit
             bool result = false;
 
             // grab versions
-            var versionRequest = (HttpWebRequest)WebRequest.Create(new Uri("http://updates.example/downloads/version"));
+            var versionRequest = (HttpWebRequest)WebRequest.Create(new Uri("https://updates.example/downloads/version"));
             versionRequest.Timeout = 2500;
 
             try
@@ -210,12 +210,12 @@ namespace FFsplit
                         {
                             using (var client = new WebClient())
                             {
-                                client.DownloadFile(new Uri("http://updates.example/downloads/" + _available + "/version"), Settings.WorkLocation + "version");
+                                client.DownloadFile(new Uri("https://updates.example/downloads/" + _available + "/version"), Settings.WorkLocation + "version");
                             }
                         }
 
                         // same version, check version file
-                        var request  = (HttpWebRequest)WebRequest.Create(new Uri("http://updates.example/downloads/" + _available + "/version"));
+                        var request  = (HttpWebRequest)WebRequest.Create(new Uri("https://updates.example/downloads/" + _available + "/version"));
 
                         using (var response = (HttpWebResponse)request.GetResponse())
                         {
@@ -248,7 +248,7 @@ namespace FFsplit
 
         void PrintVersionInfo(string version)
         {
-            var request = (HttpWebRequest)WebRequest.Create(new Uri("http://updates.example/downloads/" + version + "/version"));
+            var request = (HttpWebRequest)WebRequest.Create(new Uri("https://updates.example/downloads/" + version + "/version"));
             using (var response = (HttpWebResponse)request.GetResponse())
             {
                 using (StreamReader localVersion = new StreamReader(response.GetResponseStream()))
@@ -301,7 +301,7 @@ namespace FFsplit
         void Completed(object sender, AsyncCompletedEventArgs e)
         {
             bool error = false;
-            var sizeRequest = (HttpWebRequest)WebRequest.Create(new Uri("http://updates.example/downloads/" + _available + "/Setup.exe"));
+            var sizeRequest = (HttpWebRequest)WebRequest.Create(new Uri("https://updates.example/downloads/" + _available + "/Setup.exe"));
             sizeRequest.Method = "HEAD";
             using (var sizeResponse = (HttpWebResponse)sizeRequest.GetResponse())
             {
@@ -323,7 +323,7 @@ namespace FFsplit
             }
             using (WebClient client = new WebClient())
             {
-                client.DownloadFile(new Uri("http://updates.example/downloads/" + _available + "/version"), Settings.WorkLocation + "version");
+                client.DownloadFile(new Uri("https://updates.example/downloads/" + _available + "/version"), Settings.WorkLocation + "version");
             }
             if (error)
             {

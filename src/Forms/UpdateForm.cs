@@ -15,7 +15,7 @@ namespace FFsplit.Forms
 {
     public partial class UpdateForm : Form
     {
-        private static string UpdateUrl => ConfigurationManager.AppSettings["UpdateUrl"] ?? "http://www.updates.example/downloads/";
+        private static string UpdateUrl => ConfigurationManager.AppSettings["UpdateUrl"] ?? "https://www.updates.example/downloads/";
         private bool _updateAvailable;
         private string _available = Global.Version.ToString();
         private string _installed = Global.Version.ToString();

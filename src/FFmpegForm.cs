@@ -17,7 +17,7 @@ namespace FFsplit
     public partial class FFmpegForm : Form
     {
         private const string FileName = "ffmpeg.zip";
-        private static string DownloadUrl => ConfigurationManager.AppSettings["FFmpegUrl"] ?? "http://www.streamtool.example/downloads/ffmpeg/bin/";
+        private static string DownloadUrl => ConfigurationManager.AppSettings["FFmpegUrl"] ?? "https://www.streamtool.example/downloads/ffmpeg/bin/";
         public bool Libmp3Lame;
         public bool Librtmp;
         public bool Libx264;
@@ -190,11 +190,14 @@ namespace FFsplit
 
         private void Completed(object sender, AsyncCompletedEventArgs e)
         {
-            var error = false;
+            var error = e.Error != null;
+            if (error)
+                FFmpegInfoTextBox.AppendText("Failed to download files. Please try again later or contact FFsplit support.");
 
             var myWebRequest = (HttpWebRequest)WebRequest.Create(new Uri(DownloadUrl + FileName));
             myWebRequest.Method = "HEAD";
 
+            if (!error)
             using (var myWebResponse = (HttpWebResponse)myWebRequest.GetResponse())
             {
                 var contentLength = myWebResponse.ContentLength;

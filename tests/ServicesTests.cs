@@ -252,6 +252,41 @@ namespace FFsplit.Tests
             }
         }
 
+        [Fact]
+        public void FFmpegDownloadInstallsFFmpegOrOffersARetry()
+        {
+            var ffmpeg = Settings.WorkLocation + "ffmpeg/bin/ffmpeg.exe";
+            // With no UI context to come back to, as in CheckForUpdates, the download ends on a
+            // pool thread.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                // With the site down the download fails; with the stand-in it installs ffmpeg.
+                foreach (var site in new[] { false, true })
+                {
+                    PointAt("http://127.0.0.1:" + FreePort() + "/");
+                    using (site ? new StandIn() : null)
+                    using (var form = new FFmpegForm())
+                    {
+                        var accept = MainFormTests.Field<Button>(form, "AcceptButton");
+                        typeof(FFmpegForm).GetMethod("AcceptButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+                        var watch = Stopwatch.StartNew();
+                        while (!accept.Enabled && (!File.Exists(ffmpeg) || File.Exists(Settings.WorkLocation + "ffmpeg.zip")) && watch.Elapsed.TotalSeconds < 20)
+                            Thread.Sleep(50);
+                        Assert.Equal(site ? "OK" : "Retry", accept.Text);
+                        Assert.Equal(site, File.Exists(ffmpeg));
+                    }
+                }
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+                WindowsFormsSynchronizationContext.AutoInstall = true;
+            }
+        }
+
         /// <summary>
         /// Runs the update form's check against a stand-in that serves the given releases.
         /// </summary>

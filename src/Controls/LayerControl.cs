@@ -282,7 +282,7 @@ namespace FFsplit.Controls
                         // UpdateLayer writes the speed into only one axis, so the sum recovers
                         // that speed.
                         layerText.ScrollSpeed = text.ScrollSpeedX + text.ScrollSpeedY;
-                        layerText.ScrollDirection = (text.ScrollSpeedY == 0);
+                        layerText.ScrollDirection = (text.ScrollSpeedY != 0);
                         layerText.HoldTime = text.ScrollHoldTime;
                         layerText.BackForth = text.ScrollBackAndForth;
                     }
@@ -317,7 +317,7 @@ namespace FFsplit.Controls
                     {
                         layerTextNP.ScrollEnabled = true;
                         layerTextNP.ScrollSpeed = tnp.ScrollSpeedX + tnp.ScrollSpeedY;
-                        layerTextNP.ScrollDirection = (tnp.ScrollSpeedY == 0);
+                        layerTextNP.ScrollDirection = (tnp.ScrollSpeedY != 0);
                         layerTextNP.HoldTime = tnp.ScrollHoldTime;
                         layerTextNP.BackForth = tnp.ScrollBackAndForth;
                     }

@@ -225,7 +225,7 @@ namespace FFsplit.Controls.Layer
                         layerText.ScrollSpeed = tl.ScrollSpeedX + tl.ScrollSpeedY;
                         // A Y speed of 0 is read as horizontal scrolling, so a vertical setting
                         // survives a reload only when its speed is nonzero.
-                        layerText.ScrollDirection = tl.ScrollSpeedY == 0d;
+                        layerText.ScrollDirection = tl.ScrollSpeedY != 0d;
                         layerText.HoldTime = tl.ScrollHoldTime;
                         layerText.BackForth = tl.ScrollBackAndForth;
                     }
@@ -435,7 +435,7 @@ namespace FFsplit.Controls.Layer
                             TextType = layerText.Type
                         };
                         // Speed is stored on a single axis: ScrollDirection true selects Y. On
-                        // load, X+Y restores the speed and Y == 0 sets the direction, so Y must be
+                        // load, X+Y restores the speed and Y != 0 selects vertical, so Y must be
                         // 0 when X is used, and the other way round.
                         if (layerText.ScrollEnabled)
                         {

@@ -135,11 +135,11 @@ namespace FFsplit.Controls.Layer
             {
                 if (value == true)
                 {
-                    this.horizontalRadioButton.Checked = true;
+                    this.verticalRadioButton.Checked = true;
                 }
                 else
                 {
-                    this.verticalRadioButton.Checked = true;
+                    this.horizontalRadioButton.Checked = true;
                 }
             }
         }
@@ -375,6 +375,7 @@ namespace FFsplit.Controls.Layer
             this.verticalRadioButton.Enabled = scrollCheckBox.Checked;
             this.scrollSpeedTrackBar.Enabled = scrollCheckBox.Checked;
             this.speedTextBox.Enabled = scrollCheckBox.Checked;
+            this.backAndForthCheckBox.Enabled = scrollCheckBox.Checked;
 
             // Turning scrolling on never leaves a speed of 0. The slider and the text are both
             // bumped to 1 so they stay in step.

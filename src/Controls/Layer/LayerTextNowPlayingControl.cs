@@ -213,6 +213,7 @@ namespace FFsplit.Controls.Layer
             verticalRadioButton.Enabled = scrollCheckBox.Checked;
             scrollSpeedTrackBar.Enabled = scrollCheckBox.Checked;
             speedTextBox.Enabled = scrollCheckBox.Checked;
+            backAndForthCheckBox.Enabled = scrollCheckBox.Checked;
 
             // Turning scrolling on with speed 0 bumps the speed to 1, so the text actually moves.
             if (scrollCheckBox.Checked && scrollSpeedTrackBar.Value == 0)

@@ -112,14 +112,15 @@ namespace FFsplit.Controls.Layer
         }
 
         /// <summary>
-        /// Sizes are derived from the stored edges. A Right of 0 means no width, so Left 300 with
-        /// Right 0 reads as 0, not -300. Left 100 with Right 740 reads as 640.
+        /// Sizes are derived from the stored edges. A Right of 0 with a Left of 0 or more means no
+        /// width, so Left 300 with Right 0 reads as 0, not -300, while a monitor left of the
+        /// primary, Left -1920 with Right 0, reads as 1920. Left 100 with Right 740 reads as 640.
         /// </summary>
         public int CaptureWidth
         {
             get
             {
-                if (CaptureRight == 0)
+                if (CaptureRight == 0 && CaptureLeft >= 0)
                     return 0;
                 return CaptureRight - CaptureLeft;
             }
@@ -140,7 +141,7 @@ namespace FFsplit.Controls.Layer
         {
             get
             {
-                if (CaptureBottom == 0)
+                if (CaptureBottom == 0 && CaptureTop >= 0)
                     return 0;
                 return CaptureBottom - CaptureTop;
             }

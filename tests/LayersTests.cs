@@ -156,12 +156,20 @@ namespace FFsplit.Tests
             Field<LayerTextControl>(dialog, "layerText").UserText = "Hello world";
             FFsource.LayerResetSize(0);
             Assert.Equal(132, XW(0)[1]);
+            // Scrolling offers back and forth; a vertical direction is saved on the Y axis.
+            var text = Field<LayerTextControl>(dialog, "layerText");
+            text.ScrollEnabled = true;
+            Assert.True(Field<CheckBox>(text, "backAndForthCheckBox").Enabled);
+            text.ScrollDirection = true;
+            dialog.UpdateLayer();
+            Assert.Equal(1, ((LayerText)MainForm.AddLayer).ScrollSpeedY);
             Cancel(dialog);
             FFsource.LayerResetSize(0);
             Assert.Equal(60, XW(0)[1]);
 
             dialog = Dialog(edit: 1);
             Assert.True(Field<LayerTextNowPlayingControl>(dialog, "layerTextNP").ScrollDirection);
+            Assert.True(Field<CheckBox>(Field<LayerTextNowPlayingControl>(dialog, "layerTextNP"), "backAndForthCheckBox").Enabled);
             dialog.UpdateLayer();
             Assert.Equal(2, ((LayerTextNowPlaying)MainForm.AddLayer).ScrollSpeedY);
             Cancel(dialog);
@@ -187,6 +195,19 @@ namespace FFsplit.Tests
             RemoteFileFetcher.Remove(url);
             Thread.Sleep(1500);
             listener.Stop();
+        }
+
+        [Fact]
+        public void ScreenRegionLeftOfThePrimaryKeepsItsSize()
+        {
+            Open();
+            var dialog = Dialog();
+            var screen = Field<LayerScreenControl>(dialog, "layerScreen");
+            // A region on a monitor left of the primary ends at 0.
+            Answer(f => { ((RegionSelectForm)f).Selection = new Rectangle(-300, 20, 300, 200); f.DialogResult = DialogResult.OK; });
+            On(screen, "regionButton_Click");
+            Assert.Equal("300", Field<TextBox>(screen, "widthTextBox").Text);
+            Assert.True(dialog.AddLayerButton.Enabled);
         }
 
         [Fact]
@@ -270,6 +291,8 @@ namespace FFsplit.Tests
             Answer(f => { Field<CheckBox>(f, "_dontAskCheckBox").Checked = true; f.AcceptButton.PerformClick(); });
             Call(form, "DeleteSelectedLayer");
             Layer.Cut();
+            Layer.Select(-1);
+            Layer.DeleteSelected();
             Assert.Equal(2, NativeCount());
             Assert.False(Settings.Current.Main.ShowDeleteLayerDialogs);
         }
@@ -342,6 +365,10 @@ namespace FFsplit.Tests
             Layer.Select(0);
             On(form, "duplicateLayer_Click");
             Assert.Equal(new[] { 1, 1 }, Scene.SceneList.Select(canvas => canvas.LayerList.Count));
+            // A duplicate of the last canvas is edited next.
+            Scene.SelectEdit(1);
+            Scene.Duplicate();
+            Assert.Equal(2, Scene.SelectedEditIndex);
         }
     }
 }

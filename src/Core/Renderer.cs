@@ -684,7 +684,8 @@ namespace FFsplit.Core
 					FFsource.SetLayerOptions(0, layer.X, layer.Y, layer.Width, layer.Height, layer.LayerAspectRatio, layer.Visible, layer.Locked, layer.Alpha);
 				}
 
-				Scene.Sort.ToIndex(newcanvasindex, destination);
+				Scene.Sort.ToIndex(newcanvasindex, destination, false);
+				SelectEdit(destination);
 
 				Trigger.Event(CanvasListChanged);
 			}
@@ -859,7 +860,7 @@ namespace FFsplit.Core
 
 			public static void DeleteSelected()
 			{
-				if(Selected.Locked) return;
+				if(Selected != null && Selected.Locked) return;
 				if(SelectedIndex != -1)
 				{
 					DeleteAt(SelectedIndex);

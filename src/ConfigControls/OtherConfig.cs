@@ -583,8 +583,8 @@ namespace FFsplit.ConfigControls
             this.RecordDateFormatBox.Items.AddRange(new object[] {
             "yyyy-MM-dd",
             "yyyy-dd-MM",
-            "yyyy-mm-dd",
-            "yyyy-dd-mm"});
+            "yy-MM-dd",
+            "yy-dd-MM"});
             this.RecordDateFormatBox.Location = new System.Drawing.Point(145, 141);
             this.RecordDateFormatBox.Name = "RecordDateFormatBox";
             this.RecordDateFormatBox.Size = new System.Drawing.Size(111, 21);
